@@ -1,0 +1,57 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns this object toward a target on the z axis, either at once or step by step in Update.
+/// </summary>
+public class _FonusLook : MonoBehaviour 
+{
+    public float Flag;
+    public float speed;
+    Transform targetpost;
+    bool ismove = false;
+    float M;
+    public void Focus(Transform trans)
+    {
+        // Atan only gives -90 to 90 degrees, so targets behind are not told apart from those
+        // ahead, and Flag sets the turn direction.
+        float a = Mathf.Atan((trans.position.y - this.gameObject.transform.position.y) / (trans.position.x - this.gameObject.transform.position.x)) * 180f / 3.1415927f;
+        Quaternion Q = Quaternion.Euler(0, 0, a * Flag);
+        this.gameObject.transform.rotation = Q;
+    }
+
+    public void Focus_Move(Transform trans)
+    {
+        ismove = true;
+        // This reads the quaternion's z part, not an angle in degrees.
+        M = this.gameObject.transform.rotation.z;
+        targetpost = trans;
+
+    }
+
+    void Update()
+    {
+        if (ismove)
+        {
+            float a = Mathf.Atan((targetpost.position.y - this.gameObject.transform.position.y) / (targetpost.position.x - this.gameObject.transform.position.x)) * 180f / 3.1415927f;
+            // Steps by speed each frame, so M can pass the target angle and swing back and forth
+            // around it.
+            if (M > a)
+            {
+                M -= speed;
+            }
+            if (M < a)
+            {
+                M += speed;
+            }
+            Quaternion Q = Quaternion.Euler(0, 0, M * Flag);
+            this.gameObject.transform.rotation = Q;
+
+            // Compares a quaternion part with an angle in degrees.
+            if (this.gameObject.transform.rotation.z == a * Flag)
+            {
+                ismove = false;
+            }
+        }
+        
+    }
+}
