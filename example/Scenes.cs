@@ -110,6 +110,8 @@ public static class Scenes
 		op.Confirm = Confirm();
 		op.PassMark = Pass();
 		Pages.Build(op, mg);
+		Round.Build(root, op, mg);
+		Menus.Build(root, op, mg);
 
 		Fill(root);
 		root.SetActive(true);

@@ -34,10 +34,10 @@ public class _ui : MonoBehaviour {
 	public void changeLive(int n)
 	{
 		_manager.Live += n;
-		if(_manager.Live <= 0 && _manager.playing)
+		if(_manager.Live <= 0)
 		{
 			_manager.Live = 0;
-			_manager.mg.GameOver();
+			if(_manager.playing)_manager.mg.GameOver();
 		}
 		ShowStatus();
 	}
