@@ -133,6 +133,8 @@ public static class Scenes
 		c.spr[1].gameObject.SetActive(false);
 		c._objDef = Obj("def", go.transform);
 		c._objBoom = Obj("boom", go.transform);
+		c._objDef.SetActive(type == ChickenType.DefNullChicken);
+		c._objBoom.SetActive(type == ChickenType.DefNullChicken);
 		c.TargetShoot = new[] { Obj("muzzleL", go.transform, -1, 0).transform, Obj("muzzleR", go.transform, 1, 0).transform };
 		c.c2d = Contact(go, c, "hit");
 		Add<TweenPosition>(go).enabled = false;

@@ -21,10 +21,7 @@ public class Play
 	public static Play Boot(string remote = null)
 	{
 		Play p = new Play();
-		Fresh();
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(dir, "prefs.txt"));
+		string dir = Blank();
 		Scenes.RemotePath = Path.Combine(dir, "remote.txt");
 		if (remote != null) File.WriteAllText(Scenes.RemotePath, remote);
 		Console.SetOut(p.Log);
@@ -32,6 +29,19 @@ public class Play
 		p.Host.Start();
 		p.Host.Wait(6);
 		return p;
+	}
+
+	/// <summary>
+	/// A fresh state with its own empty PlayerPrefs file, no scene loaded; returns its folder.
+	/// </summary>
+	public static string Blank()
+	{
+		Fresh();
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(dir, "prefs.txt"));
+		Engine.Reset();
+		return dir;
 	}
 
 	static System.Collections.Generic.Dictionary<FieldInfo, object> first;

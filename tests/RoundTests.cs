@@ -14,7 +14,7 @@ public class RoundTests
 	{
 		Play p = Play.Boot(Remote);
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.Single(p.Log.ToString().Split('\n').Where(l => l.StartsWith("PlayFullScreenMovie")));
+		Assert.Single(p.Log.ToString().Split("\n"), l => l.StartsWith("PlayFullScreenMovie"));
 		Assert.Contains("[StartPage(Clone)]", p.Show());
 		Assert.Equal(2500, _data_editor.StartCoin_);
 		Assert.Equal("Kill 3 chickens", mission_.MissionActiveList[0]._description);
@@ -52,6 +52,65 @@ public class RoundTests
 		Assert.Contains("[DeadPage(Clone)]", p.Show());
 		Assert.True(GameState_.Point > 0);
 		Assert.Equal(GameState_.Point, PlayerPrefs.GetInt("TOPPOINT"));
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void WavesParseFromTheShippedFileOrTheRemoteCopy()
+	{
+		Play.Boot();
+		Assert.Equal(10, _manager.mg.gen.WaveList.Count);
+		WaveData w = _manager.mg.gen.WaveList[2];
+		Assert.Equal((40f, 1, 1.3f, 10, 5, 1.05f, 2, 1, 14), (w.LifeTime, w.Extra, w.GenTime, w.ChangeDef, w.ChangeBoom, w.Speed, w.Seagull, w.Owl, w.ChickenBossLife));
+		Play.Boot(Remote);
+		Assert.Single(_manager.mg.gen.WaveList);
+		Assert.Equal(8, _manager.mg.gen.WaveList[0].ChickenBossLife);
+	}
+
+	/// <summary>
+	/// A wave drops its row's birds among chickens, shields and bombs by its chances, then the
+	/// boss, whose death starts the next wave.
+	/// </summary>
+	[Fact]
+	public void WaveDropsItsBirdsThenTheBossWhoseDeathStartsTheNextWave()
+	{
+		Play p = Play.Boot("4\t1\t1\t20\t100\t0\t0\t1\t2\t2\t0\t0\t0\t0\t3\n9\t0\t1\t20\t0\t0\t0\t1\t1\t0\t0\t0\t0\t0\t5|killTotal\t50\teasy\tKill 50 birds\t1|MyHpStart:50");
+		p.Do("press StartPage(Clone) _OnPlay", "wait 5.1");
+		_chicken[] birds = _manager.mg.gen.GroupChicken.GetComponentsInChildren<_chicken>();
+		Assert.Equal(2, birds.Count(b => b._chickentype == ChickenType.Seagull));
+		Assert.Equal(3, birds.Count(b => b._chickentype == ChickenType.DefNullChicken));
+		Assert.All(birds.Where(b => b._chickentype == ChickenType.DefNullChicken), b => Assert.True(b._objDef.activeSelf && !b._objBoom.activeSelf && b.live == 2));
+		Assert.DoesNotContain(birds, b => b._chickentype == ChickenType.BossChicken);
+		p.TapBird();
+		Assert.Equal((0, 1), (_manager.KillAll_Count, mission_.KeepCounts[(int)MISSION_Keeper.killDefChicken]));
+		p.Do("wait 1");
+		_chicken boss = _manager.mg.gen.GroupChicken.GetComponentsInChildren<_chicken>().Single(b => b._chickentype == ChickenType.BossChicken);
+		Assert.Equal(3, boss.live);
+		for (int i = 0; i < 3; i++) p.TapBird(ChickenType.BossChicken);
+		Assert.Equal(1, _manager.KillBoss_Count);
+		Assert.Equal(1, _manager.mg.gen.wave);
+		Assert.Equal(0, _manager.mg.gen.changeChickenDef);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void PowerUpsDoubleCoinsAndPointsAndTokensAreSaved()
+	{
+		Play p = Play.Boot();
+		p.Do("press StartPage(Clone) _OnPlay");
+		_manager._MyitemGod = ItemGod.x2coin;
+		_manager.mg.ui.changeCoin(10);
+		_manager.mg.ui.changePoint(1);
+		Assert.Equal((_data_editor.StartCoin_ + 20, 1, 20), (_manager.Coin, GameState_.Point, _manager.CoinUse));
+		_manager._MyitemGod = ItemGod.x2point;
+		_manager.mg.ui.changePoint(3);
+		_manager.mg.ui.changeCoin(-5);
+		Assert.Equal((_data_editor.StartCoin_ + 15, 7, 20), (_manager.Coin, GameState_.Point, _manager.CoinUse));
+		_manager.mg.ui.changeToken(5);
+		_data_editor.token = 0;
+		_data_editor.LoadData();
+		Assert.Equal(17, _data_editor.token);
+		Assert.Equal(5, _manager.TokenGet);
 		p.NoErrors();
 	}
 }
