@@ -96,6 +96,16 @@ public class Play
 		return copy;
 	}
 
+	/// <summary>
+	/// Starts the program again on the same PlayerPrefs, as a new run would.
+	/// </summary>
+	public void Restart()
+	{
+		Fresh();
+		Host.Start();
+		Host.Wait(6);
+	}
+
 	public void Do(params string[] commands)
 	{
 		foreach (string c in commands) Host.Command(c);

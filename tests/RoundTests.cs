@@ -21,6 +21,10 @@ public class RoundTests
 		p.Do("press StartPage(Clone) _OnPlay");
 		Assert.Equal(4, _manager.Live);
 		Assert.Equal(2500, _manager.Coin);
+		System.IO.File.Delete(Scenes.RemotePath);
+		p.Restart();
+		Assert.Contains("loadfail", p.Log.ToString());
+		Assert.Equal(2500, _data_editor.StartCoin_);
 		p.NoErrors();
 	}
 
