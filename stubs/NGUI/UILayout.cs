@@ -39,25 +39,8 @@ public class UIGrid : MonoBehaviour {
 }
 
 // A table lays its children out in a column unless told otherwise.
-public class UITable : MonoBehaviour {
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public int columns = 1;
-
-	bool mReposition;
-
-	public bool repositionNow {
-		set { mReposition = value; }
-	}
-
-	void Update() {
-		if (mReposition) {
-			mReposition = false;
-			Reposition();
-		}
-	}
-
-	public void Reposition() {
-		UIGrid.Lay(transform, cellWidth, cellHeight, columns);
+public class UITable : UIGrid {
+	public UITable() {
+		columns = 1;
 	}
 }
