@@ -14,7 +14,7 @@ public class Host
 	public const float Step = 0.05f;
 	public TextWriter Out = Console.Out;
 
-	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | show | prefs | quit";
+	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | level N | show | prefs | quit";
 
 	public static void Main()
 	{
@@ -58,6 +58,7 @@ public class Host
 			case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Wait(Step); break;
 			case "press": Out.WriteLine(Press(a[1], a.Length > 2 ? a[2] : null)); Wait(Step); break;
 			case "gui": GUILayout.Press(string.Join(" ", a.Skip(1))); Wait(Step); break;
+			case "level": Engine.LoadLevel(int.Parse(a[1])); Wait(Step); break;
 			case "show": Out.Write(Show()); break;
 			case "prefs": Out.Write(File.Exists(Prefs) ? File.ReadAllText(Prefs) : ""); break;
 			default: Out.WriteLine(Help); break;
@@ -133,6 +134,7 @@ public class Host
 		{
 			Page(root.transform, w);
 		}
+		if (GUILayout.Drawn.Count > 0) w.WriteLine("[gui] " + string.Join(" | ", GUILayout.Drawn));
 		return w.ToString();
 	}
 
@@ -156,12 +158,14 @@ public class Host
 	}
 
 	/// <summary>
-	/// Each active page (an object with _PageInitz or a popup) and its non-empty labels.
+	/// Each active page (an object with _PageInitz, a popup, a tutorial step or the plugin test
+	/// screen) and its texts: labels, text meshes and the picture of a playing animation.
 	/// </summary>
 	static void Page(Transform t, StringWriter w)
 	{
 		if (!t.gameObject.activeSelf) return;
-		if (t.GetComponent<_PageInitz>() != null || t.GetComponent<_Confirm>() != null || t.GetComponent<Message_>() != null || t.GetComponent<first_time>() != null)
+		if (t.GetComponent<_PageInitz>() != null || t.GetComponent<_Confirm>() != null || t.GetComponent<Message_>() != null || t.GetComponent<first_time>() != null
+			|| t.GetComponent<Tutorial_obj>() != null || t.GetComponent<TestAds>() != null)
 		{
 			List<string> labels = new List<string>();
 			Labels(t, labels);
@@ -175,7 +179,11 @@ public class Host
 	{
 		if (!t.gameObject.activeSelf) return;
 		UILabel l = t.GetComponent<UILabel>();
-		if (l != null && !string.IsNullOrEmpty(l.text)) labels.Add(t.name + ": " + l.text.Replace("\n", " "));
+		TextMesh m = t.GetComponent<TextMesh>();
+		Animation a = t.GetComponent<Animation>();
+		SpriteRenderer s = t.GetComponent<SpriteRenderer>();
+		string text = l != null ? l.text : m != null ? m.text : a != null && a.isPlaying && s != null && s.sprite != null ? s.sprite.name : null;
+		if (!string.IsNullOrEmpty(text)) labels.Add(t.name + ": " + text.Replace("\n", " "));
 		for (int i = 0; i < t.childCount; i++) Labels(t.GetChild(i), labels);
 	}
 }

@@ -18,6 +18,7 @@ public static class Scenes
 	{
 		Engine.RegisterScene(0, Boot);
 		Engine.RegisterScene(1, Game);
+		Engine.RegisterScene(2, Menus.TestAds);
 	}
 
 	static void Boot()
@@ -69,7 +70,7 @@ public static class Scenes
 		mg.ray.mover = Obj("pointer", root.transform);
 
 		// The field: a play area for taps, the ground the birds land on and the home they run to.
-		GameObject play = Obj("play", root.transform);
+		GameObject play = Obj("field", root.transform);
 		play.layer = LayerMask.NameToLayer("play");
 		Box(play, 12, 20);
 		GameObject ground = Obj("ground", root.transform, 0, -4);
@@ -183,7 +184,6 @@ public static class Scenes
 		list.prefabs_BulletNormal = Shot("BulletNormal", bullettype.minigun, true, 0.3f, 0.1f);
 		list.prefabs_BulletM16 = Shot("BulletM16", bullettype.minigun, true, 0.2f, 0.1f);
 		list.prefabs_BulletBoom = Shot("BulletBoom", bullettype.missile, true, 1.5f, 0.1f);
-		list.prefabs_BulletLightingShock = Shot("BulletLightingShock", bullettype.LightingGun, true, 1.5f, 0);
 		GameObject dagger = Shot("BulletDegger", bullettype.Dagger, true, 0.4f, 0);
 		dagger.GetComponent<_bullet>().speed = 6;
 		dagger.GetComponent<_bullet>().is1HitMeDestory = false;
@@ -267,6 +267,7 @@ public static class Scenes
 		p._Ta = Add<TweenAlpha>(go);
 		p._Ta.enabled = false;
 		p._Ta.onFinished.Add(Call(p, "Onfinish"));
+		p.isAutoDes = true;
 		return Prefab(go);
 	}
 }

@@ -116,12 +116,27 @@ public class _manager : MonoBehaviour {
 		ui.ShowStatus();
 	}
 
+	/// <summary>
+	/// Finished missions are paid on the booster page before the dead page.
+	/// </summary>
 	public void EndGame()
 	{
 		playing = false;
 		ray.enabled = false;
 		gen.StopGen();
 		OpenPage_.op.ClosePlayPage();
+		if(MissionFinishCount > 0)
+		{
+			BoosterPage bp = OpenPage_.op.OpenPage(PageType.BoosterPage).GetComponent<BoosterPage>();
+			bp.Open_MissionComplete(MissionFinishCount);
+			bp.setEvent_onClose(new EventDelegate(OpenDeadPage));
+			return;
+		}
+		OpenDeadPage();
+	}
+
+	void OpenDeadPage()
+	{
 		OpenPage_.op.OpenPage(PageType.DeadPage);
 	}
 
@@ -133,6 +148,19 @@ public class _manager : MonoBehaviour {
 		playing = false;
 		Time.timeScale = 1;
 		gen.StopGen();
+		// Towers come down with the round (the trap keeps its mines); the next round builds them again.
+		tower._isMinigun.endshooting();
+		tower._isBurn.endshooting();
+		for(int i = 0; i < 8; i++)
+		{
+			initzTower t = tower.GetTower((towertype)i);
+			if(t.isBoken)t._onRepair();
+			t.Hp_Tower.gameObject.SetActive(false);
+			t.init = false;
+			t.gameObject.SetActive(false);
+		}
+		tower.CheckShowTower();
+		_data_editor.CostUse_tower = new int[8];
 		foreach(GameObject b in GameObject.FindGameObjectsWithTag("bullet"))
 		{
 			Destroy(b);

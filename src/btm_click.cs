@@ -33,7 +33,8 @@ public class btm_click : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaves the round or the tower move mode for the start page.
+	/// Leaves the round or the tower move mode for the start page; after a record, until the
+	/// player answers, the review page asks first.
 	/// </summary>
 	public void Btm_onHome()
 	{
@@ -41,7 +42,7 @@ public class btm_click : MonoBehaviour {
 		_manager.mg.ClearGame();
 		_manager.mg.onFadeOut(true);
 		OpenPage_.op.gameObject.SetActive(true);
-		OpenPage_.op.OpenPage(PageType.StartPage);
+		OpenPage_.op.OpenPage(_manager.Top && PlayerPrefs.GetInt("review") == 0 ? PageType.ReviewPage : PageType.StartPage);
 	}
 
 	public void Btm_onPause()

@@ -52,7 +52,7 @@ public class RoundTests
 		Assert.False(_manager.playing);
 		Assert.Equal(0, _manager.Live);
 		Assert.Contains("[RebornPage(Clone)]", p.Show());
-		p.Do("press RebornPage(Clone) _OnDes", "wait 2");
+		p.Do("press RebornPage(Clone) _OnDes", "wait 9", "press close");
 		Assert.Contains("[DeadPage(Clone)]", p.Show());
 		Assert.True(GameState_.Point > 0);
 		Assert.Equal(GameState_.Point, PlayerPrefs.GetInt("TOPPOINT"));
