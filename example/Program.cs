@@ -56,7 +56,11 @@ public class Host
 			case "hold": Hold(F(1), F(2), F(3)); break;
 			case "swipe": Swipe(F(1), F(2), F(3), F(4)); break;
 			case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Wait(Step); break;
-			case "press": Out.WriteLine(Press(a[1], a.Length > 2 ? a[2] : null)); Wait(Step); break;
+			case "press":
+				try { Out.WriteLine(Press(a[1], a.Length > 2 ? a[2] : null)); }
+				catch (Exception e) { Out.WriteLine("Exception: " + (e.InnerException ?? e)); }
+				Wait(Step);
+				break;
 			case "gui": GUILayout.Press(string.Join(" ", a.Skip(1))); Wait(Step); break;
 			case "level": Engine.LoadLevel(int.Parse(a[1])); Wait(Step); break;
 			case "show": Out.Write(Show()); break;

@@ -81,6 +81,12 @@ public static class Scenes
 		GameObject home = Obj("home", root.transform, 0, -3.5f);
 		home.tag = "Home";
 		Box(home, 1.5f, 1);
+		foreach (float x in new[] { -6.5f, 6.5f })
+		{
+			GameObject wall = Obj("wall", root.transform, x, 0);
+			wall.tag = "swip";
+			Box(wall, 1, 20);
+		}
 		mg.gen.GroupChicken = Obj("GroupChicken", root.transform).transform;
 
 		Birds(mg.gen, mg.objlist);
