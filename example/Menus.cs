@@ -28,10 +28,7 @@ public static class Menus
 
 	static T Page<T>(string name, string init) where T : MonoBehaviour
 	{
-		GameObject go = Obj(name);
-		T page = Add<T>(go);
-		Add<_PageInitz>(go).eventInitz = Call(page, init);
-		return page;
+		return Pages.Page<T>(name, init, out GameObject _);
 	}
 
 	static T Art<T>(string name) where T : Object, new()

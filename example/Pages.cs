@@ -6,7 +6,7 @@ using static Build;
 /// </summary>
 public static class Pages
 {
-	static T Page<T>(string name, string init, out GameObject go) where T : MonoBehaviour
+	public static T Page<T>(string name, string init, out GameObject go) where T : MonoBehaviour
 	{
 		go = Obj(name);
 		T page = Add<T>(go);
