@@ -1,5 +1,5 @@
-// Stand-in for NGUI 3's tweens and UIPlayTween: a tween runs over `duration` seconds of scaled
-// time while enabled, then sets its end value, disables itself and executes onFinished.
+// Stand-in for NGUI 3's tweens and UIPlayTween: a tween runs over `duration` seconds of real
+// time while enabled (NGUI tweens ignore the time scale, so they also run during a pause), then sets its end value, disables itself and executes onFinished.
 // Enabling a tween starts it again from the beginning.
 using System.Collections.Generic;
 using UnityEngine;
