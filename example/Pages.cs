@@ -70,11 +70,7 @@ public static class Pages
 		p._uibtm_fb = Button(go, "facebook", p, "_OnFb");
 		p._uibtm_more = Button(go, "more", p, "_OnMore");
 		p._uibtm_bonus = Button(go, "bonus", p, "_OnBonus");
-		GameObject fb = Obj("ConfirmPost");
-		_Confirm c = Add<_Confirm>(fb);
-		c._uibtmacc = Button(fb, "yes", c, "onAcc");
-		c._uibtmcancle = Button(fb, "no", c, "onDes");
-		p.pageFb = Prefab(fb);
+		p.pageFb = Scenes.Confirm("ConfirmPost");
 		return Prefab(go);
 	}
 

@@ -257,9 +257,12 @@ public static class Scenes
 		return Prefab(go);
 	}
 
-	static GameObject Confirm()
+	/// <summary>
+	/// A yes/no dialog.
+	/// </summary>
+	public static GameObject Confirm(string name = "Confirm")
 	{
-		GameObject go = Obj("Confirm");
+		GameObject go = Obj(name);
 		_Confirm c = Add<_Confirm>(go);
 		c._uibtmacc = Button(go, "yes", c, "onAcc");
 		c._uibtmcancle = Button(go, "no", c, "onDes");

@@ -126,12 +126,12 @@ public class _gen : MonoBehaviour {
 		gentime = 0;
 		if(drops.Count > 0)
 		{
-			GameObject bird = _genchick(drops[0], RandomPostDrop());
+			_chicken bird = _genchick(drops[0], RandomPostDrop()).GetComponent<_chicken>();
 			drops.RemoveAt(0);
-			bird.GetComponent<_chicken>().Drop_speed *= NowWave().Speed;
-			if(bird.GetComponent<_chicken>()._chickentype == ChickenType.DefNullChicken)
+			bird.Drop_speed *= NowWave().Speed;
+			if(bird._chickentype == ChickenType.DefNullChicken)
 			{
-				bird.GetComponent<_chicken>().live = NowWave().ChickenLife;
+				bird.live = NowWave().ChickenLife;
 			}
 		}
 		else

@@ -104,14 +104,20 @@ public class btm_click : MonoBehaviour {
 
 	public void Btm_onBGMset()
 	{
-		PlayerPrefs.SetInt("bgm", PlayerPrefs.GetInt("bgm") == 0 ? 1 : 0);
-		Sound_.sound.SetSound();
-		Click();
+		Switch("bgm");
 	}
 
 	public void Btm_onSFXset()
 	{
-		PlayerPrefs.SetInt("sfx", PlayerPrefs.GetInt("sfx") == 0 ? 1 : 0);
+		Switch("sfx");
+	}
+
+	/// <summary>
+	/// Flips a sound switch (0 = on), saves it and applies it.
+	/// </summary>
+	void Switch(string key)
+	{
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) == 0 ? 1 : 0);
 		Sound_.sound.SetSound();
 		Click();
 	}
