@@ -37,6 +37,11 @@ public static class Pages
 	{
 		_StartPage p = Page<_StartPage>("StartPage", "init", out GameObject go);
 		p.FriendsBoard_ = Child<_FriendsBoard>(go, "friends");
+		GameObject bar = Obj("FriendBar");
+		objBar_ o = Add<objBar_>(bar);
+		o._uiName = Child<UILabel>(bar, "name");
+		o._uiPoint = Child<UILabel>(bar, "score");
+		p.FriendsBoard_.prefabs_objbar = Prefab(bar);
 		p._InviteBtm = Child<UITexture>(go, "invite");
 		Add<UIButton>(p._InviteBtm.gameObject).onClick.Add(Call(p, "_Invite"));
 		p._uibtm_start = Button(go, "play", p, "_OnPlay");
@@ -71,6 +76,7 @@ public static class Pages
 		p._uibtm_more = Button(go, "more", p, "_OnMore");
 		p._uibtm_bonus = Button(go, "bonus", p, "_OnBonus");
 		p.pageFb = Scenes.Confirm("ConfirmPost");
+		p.pageFb.GetComponent<_Confirm>()._uitext.text = "Let the game post your scores?";
 		return Prefab(go);
 	}
 

@@ -14,7 +14,7 @@ public class Host
 	public const float Step = 0.05f;
 	public TextWriter Out = Console.Out;
 
-	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | level N | show | prefs | quit";
+	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | pick ID... | level N | show | prefs | quit";
 
 	public static void Main()
 	{
@@ -62,6 +62,7 @@ public class Host
 				Wait(Step);
 				break;
 			case "gui": GUILayout.Press(string.Join(" ", a.Skip(1))); Wait(Step); break;
+			case "pick": FB.Pick(a.Skip(1).ToArray()); break;
 			case "level": Engine.LoadLevel(int.Parse(a[1])); Wait(Step); break;
 			case "show": Out.Write(Show()); break;
 			case "prefs": Out.Write(File.Exists(Prefs) ? File.ReadAllText(Prefs) : ""); break;

@@ -28,6 +28,17 @@ public class FB_instan : MonoBehaviour {
 		FB = this;
 	}
 
+	/// <summary>
+	/// A player who signed in ("fblogin", cleared by _AsdFuntion.FB_Logout) is signed in again.
+	/// </summary>
+	void Start()
+	{
+		if(PlayerPrefs.GetInt("fblogin") == 1 && !global::FB.IsLoggedIn)
+		{
+			clickLoginGetFriend();
+		}
+	}
+
 	void OnDestroy()
 	{
 		if(FB == this)

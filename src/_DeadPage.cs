@@ -150,6 +150,8 @@ public class _DeadPage : MonoBehaviour {
 	
 	void didLogin()
 	{
+		FacebookManager.didLogin -= didLogin;
+		FacebookManager.didFailToLogin -= didFailToLogin;
 		OpenPage_.op.NotClickAll (false);
 		// init is rerun after login, which updates the score again and may prompt again.
 		init ();
@@ -157,6 +159,8 @@ public class _DeadPage : MonoBehaviour {
 	
 	void didFailToLogin()
 	{
+		FacebookManager.didLogin -= didLogin;
+		FacebookManager.didFailToLogin -= didFailToLogin;
 		OpenPage_.op.NotClickAll (false);
 		init ();
 	}

@@ -12,12 +12,16 @@ public class MenuTests
 	// Two lives; each chicken killed finishes a mission; two missions make a booster level.
 	const string Remote = "20\t0\t1\t20\t0\t0\t10\t1\t1\t0\t0\t0\t0\t0\t8|killChicken\t1\teasy\tKill a chicken\t1|MyHpStart:2,MaxExpToUpBooster:2,NotificationManager_Day:0.5";
 
+	// The same with missions that no round finishes.
+	static readonly string Remote99 = Remote.Replace("\t1\teasy", "\t99\teasy");
+
 	/// <summary>
 	/// A round lost after the given kills, on the special offer.
 	/// </summary>
-	static Play Lose(int kills, string remote = Remote)
+	static Play Lose(int kills, string remote = Remote, bool signIn = false)
 	{
 		Play p = Play.Boot(remote);
+		if (signIn) p.Do("press facebook", "wait 2");
 		p.Do("press StartPage(Clone) _OnPlay", "wait 3");
 		for (int i = 0; i < kills; i++) p.TapBird();
 		p.Do("wait 30");
@@ -37,7 +41,7 @@ public class MenuTests
 	[Fact]
 	public void DeadPageSharesAndItsBonusVideoPaysTokens()
 	{
-		Play p = Lose(0, Remote.Replace("\t1\teasy", "\t99\teasy"));
+		Play p = Lose(0, Remote99);
 		p.Do("press RebornPage(Clone) _OnDes");
 		int tokens = _data_editor.token;
 		p.Do("press twitter", "press facebook", "press more", "press bonus", "wait 2");
@@ -152,16 +156,62 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void InviteIsRefusedWhileSignedOutAndItsPageCountsInvitedFriends()
+	public void SignedInPlayerInvitesFriendsIsPaidAndTheBoardShowsThePostedScore()
+	{
+		Play p = Lose(0, Remote99, true);
+		Assert.Equal(22 + _manager.TokenGet, _data_editor.token);
+		p.Do("press RebornPage(Clone) _OnDes", "wait 1", "press no", "press DeadPage(Clone) _OnHome", "press ReviewPage(Clone) _OnDesReview", "wait 0.1");
+		Assert.Contains("[StartPage(Clone)] name: Farm Player | score: " + PlayerPrefs.GetInt("TOPPOINT"), p.Show());
+		p.Do("pick ann bob", "press invite", "wait 0.1");
+		Assert.Contains("[Invite(Clone)] invited: 2/50", p.Show());
+		p.Do("press Invite(Clone) Close", "pick cy dan eve", "press invite", "wait 3");
+		Assert.Equal(25 + _manager.TokenGet, _data_editor.token);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void DeadPageAsksForThePublishPermissionUntilYesSignsInAgainWithIt()
+	{
+		Play p = Lose(0, Remote99, true);
+		p.Do("press RebornPage(Clone) _OnDes", "wait 1");
+		Assert.Contains("_uitext: Let the game post your scores?", p.Show());
+		p.Do("press yes", "wait 0.1");
+		string log = p.Log.ToString();
+		Assert.Contains("FB.Login scope=public_profile,user_friends,publish_actions", log);
+		Assert.Equal(2, log.Split("FB.API GET /me/permissions").Length - 1);
+		Assert.True(FB.IsLoggedIn);
+		Assert.DoesNotContain("post your scores", p.Show());
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void InviteDialogCountsOnlyNewFriendsAndACancelAddsNothing()
 	{
 		Play p = Play.Boot();
-		p.Do("press StartPage(Clone) _Invite", "wait 0.1");
-		Assert.Contains("FB.AppRequest", p.Log.ToString());
-		Assert.False(OpenPage_.op.MarkNotClickAll.activeSelf);
-		_AsdFuntion.ads.CallBackInvite(new FBResult("{\"to\":[\"11\",\"12\"]}", null));
-		p.Do("wait 2");
-		Assert.Contains("[Invite(Clone)] invited: 2/50 | reward: 5 Invite get 3 tokens", p.Show());
-		Assert.Equal(12, _data_editor.token);
+		p.Do("press facebook", "wait 0.1", "pick 1 2 3 4 5", "press invite", "wait 2", "press Invite(Clone) Close", "pick 5", "press invite", "wait 2");
+		Assert.Contains("invited: 5/50", p.Show());
+		p.Do("press Invite(Clone) Close", "press invite", "wait 2");
+		Assert.Contains("invited: 5/50", p.Show());
+		Assert.Equal("1,2,3,4,5,", Invite.GetInvite_str());
+		Assert.Equal(25, _data_editor.token);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void SignInIsKeptOnTheNextRunUntilLogoutWhichHidesTheLogoutButton()
+	{
+		Play p = Play.Boot();
+		p.Do("press facebook", "wait 0.1");
+		p.Restart();
+		Assert.True(FB.IsLoggedIn);
+		Assert.True(GameObject.Find("invite").GetComponent<UIButton>().isEnabled);
+		p.Do("swipe 300 0 100 0", "press logout", "wait 8");
+		Assert.False(FB.IsLoggedIn);
+		Assert.Equal(0, PlayerPrefs.GetInt("fblogin"));
+		p.Do("swipe 300 0 100 0");
+		Assert.Contains("title: Settings", p.Show());
+		Assert.Null(GameObject.Find("logout"));
+		Assert.False(GameObject.Find("invite").GetComponent<UIButton>().isEnabled);
 		p.NoErrors();
 	}
 
@@ -206,8 +256,10 @@ public class MenuTests
 		Assert.Contains("[gui] Show Chartboost |", p.Show());
 		p.Do("gui Show Vungle Or Chartboost", "wait 0.1");
 		Assert.Contains("TestAds: didComplete : Vungle", p.Show());
+		p.Do("gui Facebook Login", "wait 0.1");
+		Assert.Contains("TestAds: didLogin", p.Show());
 		p.Do("gui Facebook Share", "wait 0.1");
-		Assert.Contains("TestAds: didFailToShare", p.Show());
+		Assert.Contains("TestAds: didShare", p.Show());
 		p.Do("gui RateUs", "wait 0.1");
 		Assert.Contains("TestAds: didRate", p.Show());
 		p.NoErrors();
@@ -240,20 +292,6 @@ public class MenuTests
 		Assert.False(dead._ShowcaseBonus());
 		PlayerPrefs.SetString("datekeep", System.DateTime.Now.AddMinutes(-1).ToString());
 		Assert.True(dead._ShowcaseBonus());
-	}
-
-	[Fact]
-	public void InviteRewardsArePaidOncePerReachedStep()
-	{
-		Play p = Play.Boot();
-		_AsdFuntion.ads.CallBackInvite(new FBResult("{\"to\":[\"1\",\"2\",\"3\",\"4\",\"5\"]}", null));
-		p.Do("wait 2", "press Invite(Clone) Close");
-		Assert.Equal(15, _data_editor.token);
-		Assert.Equal((1, 0), (PlayerPrefs.GetInt("invite_5"), PlayerPrefs.GetInt("invite_10")));
-		_AsdFuntion.ads.CallBackInvite(new FBResult("{\"to\":[\"5\"]}", null));
-		p.Do("wait 2");
-		Assert.Equal(15, _data_editor.token);
-		p.NoErrors();
 	}
 
 	[Fact]

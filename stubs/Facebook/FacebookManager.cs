@@ -1,5 +1,5 @@
 // Stand-in for the studio's FacebookManager wrapper (login with a permission list, feed share) over the
-// Facebook SDK stand-in, where nobody is ever logged in: Login and Share end in didFailToLogin / didFailToShare.
+// Facebook SDK stand-in: Login and Share end in didLogin / didShare, or didFailToLogin / didFailToShare.
 using System;
 
 public static class FacebookManager
