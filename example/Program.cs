@@ -132,7 +132,7 @@ public class Host
 			w.WriteLine($"lives {_manager.Live}  coins {_manager.Coin}  points {GameState_.Point}  tokens {_data_editor.token}  playing {_manager.playing}");
 			if (_manager.playing)
 			{
-				w.WriteLine($"wave {_manager.mg.gen.wave + 1}  gun {_manager.mg.shoot.wanponnow}  birds {Birds()}  mission {Mission()}");
+				w.WriteLine($"wave {_manager.mg.gen.wave + 1}  gun {_manager.mg.shoot.wanponnow}  power-up {_manager._MyitemGod}  birds {Birds()}  mission {Mission()}");
 			}
 		}
 		foreach (GameObject root in Engine.SceneRoots)

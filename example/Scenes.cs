@@ -195,6 +195,13 @@ public static class Scenes
 		dagger.GetComponent<_bullet>().is1HitMeDestory = false;
 		Add<TweenRotation>(dagger).to = new Vector3(0, 0, 360);
 		list.prefabs_BulletDegger = dagger;
+		// The auto bot: its reach grows to ten times the circle over each cycle and shoots the first bird it touches.
+		GameObject bot = Obj("AutoBot");
+		Circle(bot, 0.5f);
+		Bot_ autobot = Add<Bot_>(bot);
+		autobot.time = 1;
+		autobot.c2d = Contact(bot, autobot, "Hit");
+		list.prefabs_AutoBot = Prefab(bot);
 		foreach (System.Reflection.FieldInfo f in typeof(_objlist).GetFields())
 		{
 			if (f.GetValue(list) == null) f.SetValue(list, Prefab(Obj(f.Name.Substring(8))));

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Plays the waves: each WaveData row drops its birds one every GenTime seconds in random order,
 /// chickens filling the rest of LifeTime, then the boss; the boss's death starts the next wave.
-/// Past the last row the last one repeats.
+/// Past the last row the last one repeats. The rows' ItemTime and ChangeItem bring power-ups.
 /// </summary>
 public class _gen : MonoBehaviour {
 	public GameObject prefabs_Chicken, prefabs_Boss, prefabs_Seagull, prefabs_Owl, prefabs_Hen, prefabs_Tur, prefabs_Crow;
@@ -22,6 +22,7 @@ public class _gen : MonoBehaviour {
 	public int wave;
 	List<GameObject> drops = new List<GameObject>();
 	float gentime;
+	float itemtime;
 	bool gening;
 
 	/// <summary>
@@ -101,6 +102,7 @@ public class _gen : MonoBehaviour {
 			drops[r] = t;
 		}
 		gentime = 0;
+		itemtime = 0;
 		gening = true;
 	}
 
@@ -120,7 +122,18 @@ public class _gen : MonoBehaviour {
 
 	void Update()
 	{
-		if(!gening || !_manager.playing)return;
+		if(!_manager.playing)return;
+		// Every ItemTime seconds of a wave the row's ChangeItem chance out of 100 brings a power-up.
+		itemtime += Time.deltaTime;
+		if(itemtime >= NowWave().ItemTime)
+		{
+			itemtime = 0;
+			if(Random.Range(0, 100) < NowWave().ChangeItem)
+			{
+				_manager.mg.shoot.init_itemGod((ItemGod)Random.Range((int)ItemGod.x2coin, (int)ItemGod.autobot + 1));
+			}
+		}
+		if(!gening)return;
 		gentime += Time.deltaTime;
 		if(gentime < NowWave().GenTime)return;
 		gentime = 0;

@@ -108,12 +108,21 @@ public class _manager : MonoBehaviour {
 		OpenPage_.op.OpenPage(PageType.RebornPage);
 	}
 
+	/// <summary>
+	/// The round goes on; a boss that landed (a Null bird) is taken away and the next wave starts.
+	/// </summary>
 	public void Reborn()
 	{
 		Live = _data_editor.StartMaxLife_;
 		playing = true;
 		ray.enabled = true;
 		ui.ShowStatus();
+		foreach(_chicken c in gen.GroupChicken.GetComponentsInChildren<_chicken>())
+		{
+			if(c._chickentype != ChickenType.Null)continue;
+			Destroy(c.gameObject);
+			gen.StartNextWave();
+		}
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -29,7 +30,8 @@ public class _ui : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// At 0 lives the round ends.
+	/// At 0 lives the round ends, on the next frame, once the contact that took the last life
+	/// has paid its bird.
 	/// </summary>
 	public void changeLive(int n)
 	{
@@ -37,9 +39,15 @@ public class _ui : MonoBehaviour {
 		if(_manager.Live <= 0)
 		{
 			_manager.Live = 0;
-			if(_manager.playing)_manager.mg.GameOver();
+			if(_manager.playing)StartCoroutine(GameOver());
 		}
 		ShowStatus();
+	}
+
+	IEnumerator GameOver()
+	{
+		yield return null;
+		if(_manager.playing && _manager.Live == 0)_manager.mg.GameOver();
 	}
 
 	/// <summary>

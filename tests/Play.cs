@@ -114,6 +114,15 @@ public class Play
 	public string Show() => Host.Show();
 
 	/// <summary>
+	/// Runs frames until the screen shows text, for at most the given seconds.
+	/// </summary>
+	public void WaitFor(string text, float seconds = 60)
+	{
+		for (float t = 0; t < seconds && !Show().Contains(text); t += Host.Step) Host.Wait(Host.Step);
+		Assert.Contains(text, Show());
+	}
+
+	/// <summary>
 	/// Fails on any script exception the engine caught and printed.
 	/// </summary>
 	public void NoErrors()

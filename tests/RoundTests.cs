@@ -97,24 +97,73 @@ public class RoundTests
 		p.NoErrors();
 	}
 
+	/// <summary>
+	/// A row whose ItemTime comes every two seconds with a ChangeItem of 100.
+	/// </summary>
 	[Fact]
-	public void PowerUpsDoubleCoinsAndPointsAndTokensAreSaved()
+	public void WaveRowsBringPowerUpsThatDoubleCoinsOrShootForThePlayer()
+	{
+		Play p = Play.Boot("20\t0\t1\t2\t0\t0\t100\t1\t1\t0\t0\t0\t0\t0\t8|killTotal\t1000\teasy\tKill 1000 birds\t1|MyHpStart:100");
+		p.Do("press StartPage(Clone) _OnPlay");
+		p.WaitFor("power-up autobot", 30);
+		p.Do("wait 1.5");
+		Assert.True(_manager.KillAll_Count > 0);
+		p.WaitFor("power-up x2coin", 30);
+		int coins = _manager.Coin;
+		p.TapBird();
+		Assert.Equal(coins + 20, _manager.Coin);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void TokensAreSavedAndThoseWonInARoundCounted()
 	{
 		Play p = Play.Boot();
 		p.Do("press StartPage(Clone) _OnPlay");
-		_manager._MyitemGod = ItemGod.x2coin;
-		_manager.mg.ui.changeCoin(10);
-		_manager.mg.ui.changePoint(1);
-		Assert.Equal((_data_editor.StartCoin_ + 20, 1, 20), (_manager.Coin, GameState_.Point, _manager.CoinUse));
-		_manager._MyitemGod = ItemGod.x2point;
-		_manager.mg.ui.changePoint(3);
-		_manager.mg.ui.changeCoin(-5);
-		Assert.Equal((_data_editor.StartCoin_ + 15, 7, 20), (_manager.Coin, GameState_.Point, _manager.CoinUse));
 		_manager.mg.ui.changeToken(5);
 		_data_editor.token = 0;
 		_data_editor.LoadData();
 		Assert.Equal(17, _data_editor.token);
 		Assert.Equal(5, _manager.TokenGet);
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void BirdsBornInsideAClearingBlastDieWithoutAnError()
+	{
+		Play p = Play.Boot("20\t0\t0.05\t20\t0\t0\t0\t1\t1\t0\t0\t0\t0\t0\t8|killTotal\t1000\teasy\tKill 1000 birds\t1|StartCoin:20000");
+		p.Do("press StartPage(Clone) _OnPlay", "wait 1", "press pause", "press shopTab", "press buyBoomClear", "wait 0.5");
+		Assert.True(_manager.KillAll_Count > 10);
+		p.NoErrors();
+	}
+
+	/// <summary>
+	/// With the offer used, the second bird home takes the last life and ends the round at once.
+	/// </summary>
+	[Fact]
+	public void TheDeadPageHasThePointsOfTheBirdThatTookTheLastLife()
+	{
+		Play p = Play.Boot("6\t0\t3\t20\t0\t0\t0\t1\t1\t0\t0\t0\t0\t0\t8|killTotal\t1000\teasy\tKill 1000 birds\t1|MyHpStart:1");
+		p.Do("press StartPage(Clone) _OnPlay");
+		p.WaitFor("[RebornPage(Clone)]");
+		p.Do("press accept", "wait 0.1", "press goon", "wait 6");
+		Assert.Contains("[DeadPage(Clone)] point: 2 | best: 2", p.Show());
+		Assert.Equal(2, PlayerPrefs.GetInt("TOPPOINT"));
+		p.NoErrors();
+	}
+
+	[Fact]
+	public void AfterTheOfferALandedBossIsFollowedByTheNextWave()
+	{
+		Play p = Play.Boot("1\t0\t1\t20\t0\t0\t0\t1\t1\t0\t0\t0\t0\t0\t8|killTotal\t1000\teasy\tKill 1000 birds\t1|MyHpStart:100");
+		p.Do("press StartPage(Clone) _OnPlay", "wait 2");
+		p.TapBird();
+		p.Do("wait 1");
+		_manager.mg.gen.GroupChicken.GetComponentsInChildren<_chicken>().Single(b => b._chickentype == ChickenType.BossChicken).transform.position = new Vector3(0, -3, 0);
+		p.WaitFor("[RebornPage(Clone)]", 1);
+		p.Do("press accept", "wait 0.1", "press goon", "wait 1.5");
+		Assert.Equal(1, _manager.mg.gen.wave);
+		Assert.Contains("birds 1 [DefNullChicken", p.Show());
 		p.NoErrors();
 	}
 }

@@ -115,10 +115,11 @@ namespace UnityEngine {
 				List<Action> now = later;
 				later = new List<Action>();
 				foreach (Action a in now) Guard(a);
-				foreach (MonoBehaviour b in Behaviours())
-					if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
+				Starts();
 				foreach (MonoBehaviour b in Behaviours()) if (b.live && b.started) Call(b, "Update");
 				RunCoroutines(false);
+				// As in Unity, a behaviour made during Update starts before the physics step that first involves it.
+				Starts();
 				Physics();
 				Triggers();
 				foreach (MonoBehaviour b in Behaviours()) if (b.live && b.started) Call(b, "LateUpdate");
@@ -135,6 +136,11 @@ namespace UnityEngine {
 				inFrame = false;
 				deferring = true;
 			}
+		}
+
+		static void Starts() {
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
 		}
 
 		// Pre-order list of a tree.
