@@ -57,6 +57,7 @@ public static class Menus
 
 		GameObject bar = Obj("UpgradeBar");
 		UpgradeObj u = Add<UpgradeObj>(bar);
+		Add<TowerRowName>(bar);
 		u.text_name = Label(bar, "name");
 		u.text_coin = Label(bar, "cost");
 		u.text_DesData = Label(bar, "about");

@@ -47,13 +47,14 @@ public static class Pages
 		p._uibtm_start = Button(go, "play", p, "_OnPlay");
 		p._uibtm_shop = Button(go, "shop", p, "_OnShop");
 		p._uibtm_menu = Button(go, "upgrade", p, "_OnMenu");
+		Button(go, "boosters", p, "OpenBooster");
 		p._uibtm_FACEBOOKLOGIN = Button(go, "facebook", p, "_OnFacebookLogin");
 		p._uilabelBestPoint = Child<UILabel>(go, "best");
 		p._SheepTalkAnim = Child<Animation>(go, "sheep");
 		p._SheepTalk = Add<SpriteRenderer>(p._SheepTalkAnim.gameObject);
 		swipe_input swipe = Add<swipe_input>(go);
 		swipe._FocusDirSwipe = FocusDirSwipe.Left_Right;
-		swipe.minSwipeDistX = 100;
+		swipe.minSwipeDistX = 4;
 		swipe.onSwipLeft = Call(p, "Swipe");
 		return Prefab(go);
 	}

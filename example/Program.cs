@@ -14,7 +14,7 @@ public class Host
 	public const float Step = 0.05f;
 	public TextWriter Out = Console.Out;
 
-	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | pick ID... | level N | show | prefs | quit";
+	public const string Help = "commands: wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key K | press OBJECT METHOD | gui LABEL | pick ID... | dialog RATED|REMIND|DECLINED | level N | show | prefs | quit";
 
 	public static void Main()
 	{
@@ -63,6 +63,7 @@ public class Host
 				break;
 			case "gui": GUILayout.Press(string.Join(" ", a.Skip(1))); Wait(Step); break;
 			case "pick": FB.Pick(a.Skip(1).ToArray()); break;
+			case "dialog": AndroidRateUsPopUp.HostResult = (AndroidDialogResult)Enum.Parse(typeof(AndroidDialogResult), a[1]); break;
 			case "level": Engine.LoadLevel(int.Parse(a[1])); Wait(Step); break;
 			case "show": Out.Write(Show()); break;
 			case "prefs": Out.Write(File.Exists(Prefs) ? File.ReadAllText(Prefs) : ""); break;
@@ -129,7 +130,8 @@ public class Host
 		w.WriteLine("scene " + Application.loadedLevel + "  time " + Engine.time.ToString("0.00"));
 		if (_manager.mg != null)
 		{
-			w.WriteLine($"lives {_manager.Live}  coins {_manager.Coin}  points {GameState_.Point}  tokens {_data_editor.token}  playing {_manager.playing}");
+			AudioSource music = Sound_.sound.bgmSource;
+			w.WriteLine($"lives {_manager.Live}  coins {_manager.Coin}  points {GameState_.Point}  tokens {_data_editor.token}  playing {_manager.playing}  music {(!music.isPlaying ? "off" : music.mute ? "muted" : "on")}");
 			if (_manager.playing)
 			{
 				w.WriteLine($"wave {_manager.mg.gen.wave + 1}  gun {_manager.mg.shoot.wanponnow}  power-up {_manager._MyitemGod}  birds {Birds()}  mission {Mission()}");

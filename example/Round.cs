@@ -326,13 +326,16 @@ public class ClipEvent : MonoBehaviour
 }
 
 /// <summary>
-/// Names a turret row's button after its tower ("up_cannon") so that a typed command can press it.
+/// Names a tower row's button after its tower so that a typed command can press it: a turret
+/// row's "up_cannon", an upgrade page row's "unlock_cannon".
 /// </summary>
 public class TowerRowName : MonoBehaviour
 {
 	void Start()
 	{
 		Con_towerObj row = GetComponent<Con_towerObj>();
-		row.utm_up.name = "up_" + row.my_towertype;
+		if (row != null) row.utm_up.name = "up_" + row.my_towertype;
+		UpgradeObj bar = GetComponent<UpgradeObj>();
+		if (bar != null) bar.utm_up.name = "unlock_" + bar.my_towertype;
 	}
 }

@@ -66,6 +66,9 @@ public static class Scenes
 		Sound_ sound = Add<Sound_>(mgo);
 		sound._list = Add<SoundList_>(mgo);
 		sound.bgmSource = Child<AudioSource>(mgo, "bgm");
+		sound.bgmSource.clip = new AudioClip { name = "music" };
+		sound.bgmSource.loop = true;
+		sound.bgmSource.Play();
 		sound.sfxSource = Child<AudioSource>(mgo, "sfx");
 		mg.ray.mover = Obj("pointer", root.transform);
 
@@ -78,7 +81,7 @@ public static class Scenes
 		Box(ground, 12, 0.5f);
 		Contact(ground, Add<Ground>(ground), "hit");
 		Add<Ground>(ground).c2d = ground.GetComponent<CollisionCheck2D_>();
-		GameObject home = Obj("home", root.transform, 0, -3.5f);
+		GameObject home = Obj("farmhouse", root.transform, 0, -3.5f);
 		home.tag = "Home";
 		Box(home, 1.5f, 1);
 		foreach (float x in new[] { -6.5f, 6.5f })

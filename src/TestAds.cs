@@ -52,6 +52,7 @@ public class TestAds : MonoBehaviour {
 		}
 		
 		if (GUILayout.Button("Show Admob")) {
+			Advertising.ShowAdmob(AdOrientation.Portrait, AdmobPosition.Bottom);
 		}
 		
 		if(GUILayout.Button("Facebook Login")) {

@@ -15,8 +15,8 @@ public class _manager : MonoBehaviour {
 	public static int KillBoss_Count;
 	public static int MissionFinishCount;
 	public static int Live;
-	public static bool Top { get; set; }
-	public static ItemGod _MyitemGod { get; set; }
+	public static bool Top;
+	public static ItemGod _MyitemGod;
 
 	public _gen gen;
 	public _objlist objlist;

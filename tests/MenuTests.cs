@@ -62,7 +62,7 @@ public class MenuTests
 	public void TokensUnlockATowerThatThenMovesToAnotherPost()
 	{
 		Play p = Play.Boot();
-		p.Do("press StartPage(Clone) _OnMenu", "press up");
+		p.Do("press StartPage(Clone) _OnMenu", "press unlock_cannon");
 		Assert.Equal(1, PlayerPrefs.GetInt("cannon"));
 		Assert.Equal(10, _data_editor.token);
 		Assert.Contains("name: Cannon | cost: 3 Tokens", p.Show());
@@ -97,9 +97,11 @@ public class MenuTests
 		Play p = Play.Boot();
 		p.Do("wait 40");
 		Assert.Contains("sheep: ", p.Show());
-		p.Do("swipe 300 0 100 0");
+		p.Do("swipe 5 0 -5 0");
 		Assert.Contains("title: Settings", p.Show());
 		Assert.Null(GameObject.Find("logout"));
+		p.Do("dialog DECLINED", "press rate", "wait 0.1");
+		Assert.False(PlayerPrefs.HasKey("IS_RATE_US"));
 		p.Do("press rate", "wait 0.1");
 		Assert.Contains("OpenURL: market://details?id=com.example.farmdefence", p.Log.ToString());
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("IS_RATE_US"), PlayerPrefs.GetInt("review")));
@@ -114,7 +116,7 @@ public class MenuTests
 	public void InteractiveTutorialPlaysARoundWithFirstTimeTipsThenTipsCycle()
 	{
 		Play p = Play.Boot(Remote.Replace("10\t1\t1\t0", "10\t1\t1\t3"));
-		p.Do("swipe 300 0 100 0", "press Setting(Clone) _OnTutorial", "press yes", "wait 1.5");
+		p.Do("swipe 5 0 -5 0", "press Setting(Clone) _OnTutorial", "press yes", "wait 1.5");
 		Assert.Contains("[Tutorial_Active_0(Clone)] head: Welcome | data: Tap Play", p.Show());
 		Assert.Null(GameObject.Find("shop"));
 		p.Do("press focus", "wait 1.5");
@@ -130,7 +132,7 @@ public class MenuTests
 		Assert.DoesNotContain("Tutorial_Active", p.Show());
 		Assert.True(_manager.Live > 1000);
 
-		p.Do("press _manager Btm_onHome", "swipe 300 0 100 0", "press Setting(Clone) _OnTutorial", "press next");
+		p.Do("press _manager Btm_onHome", "swipe 5 0 -5 0", "press Setting(Clone) _OnTutorial", "press next");
 		Assert.Equal("tip_guns", GameObject.Find("tip").GetComponent<UITexture>().mainTexture.name);
 		p.Do("press TechPage(Clone) CloseTutorial");
 		Assert.Contains("[StartPage(Clone)]", p.Show());
@@ -160,7 +162,7 @@ public class MenuTests
 	{
 		Play p = Lose(0, Remote99, true);
 		Assert.Equal(22 + _manager.TokenGet, _data_editor.token);
-		p.Do("press RebornPage(Clone) _OnDes", "wait 1", "press no", "press DeadPage(Clone) _OnHome", "press ReviewPage(Clone) _OnDesReview", "wait 0.1");
+		p.Do("press RebornPage(Clone) _OnDes", "wait 1", "press no", "press home", "press ReviewPage(Clone) _OnDesReview", "wait 0.1");
 		Assert.Contains("[StartPage(Clone)] name: Farm Player | score: " + PlayerPrefs.GetInt("TOPPOINT"), p.Show());
 		p.Do("pick ann bob", "press invite", "wait 0.1");
 		Assert.Contains("[Invite(Clone)] invited: 2/50", p.Show());
@@ -205,10 +207,10 @@ public class MenuTests
 		p.Restart();
 		Assert.True(FB.IsLoggedIn);
 		Assert.True(GameObject.Find("invite").GetComponent<UIButton>().isEnabled);
-		p.Do("swipe 300 0 100 0", "press logout", "wait 8");
+		p.Do("swipe 5 0 -5 0", "press logout", "wait 8");
 		Assert.False(FB.IsLoggedIn);
 		Assert.Equal(0, PlayerPrefs.GetInt("fblogin"));
-		p.Do("swipe 300 0 100 0");
+		p.Do("swipe 5 0 -5 0");
 		Assert.Contains("title: Settings", p.Show());
 		Assert.Null(GameObject.Find("logout"));
 		Assert.False(GameObject.Find("invite").GetComponent<UIButton>().isEnabled);
@@ -226,7 +228,7 @@ public class MenuTests
 		Assert.Equal(2, _manager.Live);
 		p.Do("wait 30");
 		Assert.DoesNotContain("RebornPage", p.Show());
-		p.Do("wait 6", "press close", "press DeadPage(Clone) _OnHome");
+		p.Do("wait 6", "press close", "press home");
 		Assert.Contains("[ReviewPage(Clone)] head: Enjoying the game? | data: Please take a moment to rate us", p.Show());
 		p.Do("press ReviewPage(Clone) _OnDesReview");
 		Assert.Equal(2, PlayerPrefs.GetInt("review"));
@@ -254,6 +256,8 @@ public class MenuTests
 		p.Do("level 2", "wait 0.1");
 		Assert.Contains("TestAds: LoadStoreSuccessCallback", p.Show());
 		Assert.Contains("[gui] Show Chartboost |", p.Show());
+		p.Do("gui Show Admob");
+		Assert.Equal(2, p.Log.ToString().Split("AdMob banner shown").Length - 1);
 		p.Do("gui Show Vungle Or Chartboost", "wait 0.1");
 		Assert.Contains("TestAds: didComplete : Vungle", p.Show());
 		p.Do("gui Facebook Login", "wait 0.1");
@@ -270,7 +274,7 @@ public class MenuTests
 	{
 		Play p = Play.Boot();
 		PlayerPrefs.SetInt("booster_uppoint", 2);
-		p.Do("press StartPage(Clone) OpenBooster", "wait 1", "press draw", "wait 6");
+		p.Do("press boosters", "wait 1", "press draw", "wait 6");
 		BoosterType won = Assert.Single(Booster.get_BoosterList());
 		Assert.Equal(1, Booster.get_lvbooster(won));
 		Assert.Contains("name: " + Booster.GetData(won)._Name, p.Show());
@@ -298,14 +302,15 @@ public class MenuTests
 	public void SoundSwitchesAreSavedMuteTheMusicAndSilenceEffects()
 	{
 		Play p = Play.Boot();
-		p.Do("swipe 300 0 100 0", "press music", "press sound");
+		Assert.Contains("music on", p.Show());
+		p.Do("swipe 5 0 -5 0", "press music", "press sound");
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("bgm"), PlayerPrefs.GetInt("sfx")));
-		Assert.True(Sound_.sound.bgmSource.mute);
+		Assert.Contains("music muted", p.Show());
 		Assert.Same(Sound_.sound.imageOff, Sound_.sound.btmBgm_.mainTexture);
 		Sound_.sound.sfxSource.Stop();
 		p.Do("press Setting(Clone) _OnCre");
 		Assert.False(Sound_.sound.sfxSource.isPlaying);
-		p.Do("press Credit(Clone) Close", "swipe 300 0 100 0", "press music", "press sound");
+		p.Do("press Credit(Clone) Close", "swipe 5 0 -5 0", "press music", "press sound");
 		Assert.False(Sound_.sound.bgmSource.mute);
 		Assert.True(Sound_.sound.sfxSource.isPlaying);
 		p.NoErrors();

@@ -1,5 +1,5 @@
 // Stand-in for the native dialogs and settings of Android Native / IOS Native: popups are printed, and the
-// rate-us dialog answers on the next frame with the result the host chose in AndroidRateUsPopUp.HostResult.
+// rate-us dialog answers on the next frame with the result the host chose in AndroidRateUsPopUp.HostResult, or RATED.
 using System;
 using UnityEngine;
 
@@ -8,7 +8,7 @@ public enum IOSDialogResult { RATED, REMIND, DECLINED }
 
 public class AndroidRateUsPopUp
 {
-	// The button the player presses in every rate-us dialog (set by the host).
+	// The button the player presses in the next rate-us dialog (set by the host); then RATED again.
 	public static AndroidDialogResult HostResult = AndroidDialogResult.RATED;
 
 	public event Action<AndroidDialogResult> OnComplete;
@@ -18,6 +18,7 @@ public class AndroidRateUsPopUp
 		Debug.Log("Rate-us dialog: " + title + " - " + message + " (" + url + ")");
 		AndroidRateUsPopUp popup = new AndroidRateUsPopUp();
 		AndroidDialogResult result = HostResult;
+		HostResult = AndroidDialogResult.RATED;
 		Engine.Later(() => {
 			Debug.Log("Rate-us dialog answered " + result);
 			if (popup.OnComplete != null) {

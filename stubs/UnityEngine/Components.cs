@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return _lpos; } set { _lpos = value; } }
 		public Quaternion localRotation { get { return _lrot; } set { _lrot = value; } }
 		public Vector3 localScale { get { return _lscale; } set { _lscale = value; } }
-		public Vector3 localEulerAngles { get { return _lrot.eulerAngles; } set { _lrot = Quaternion.Euler(value); } }
 
 		public Vector3 position {
 			get { return _parent == null ? _lpos : _parent.TransformPoint(_lpos); }
@@ -22,7 +21,6 @@ namespace UnityEngine {
 			get { return _parent == null ? _lrot : _parent.rotation * _lrot; }
 			set { _lrot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return _parent == null ? _lscale : Vector3.Scale(_parent.lossyScale, _lscale); } }
 
 		public Vector3 TransformPoint(Vector3 p) {
@@ -95,7 +93,6 @@ namespace UnityEngine {
 		public bool isPlaying;
 		public bool Play(string clip) { state = clip; isPlaying = true; return true; }
 		public void Stop() { isPlaying = false; }
-		public bool IsPlaying(string clip) { return isPlaying && state == clip; }
 	}
 
 	public sealed class AudioClip : Object { }
@@ -125,7 +122,7 @@ namespace UnityEngine {
 		public float radius = 0.5f;
 	}
 	public sealed class BoxCollider2D : Collider2D {
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 	}
 
 	// Integrated by the engine each frame unless kinematic.
@@ -150,6 +147,5 @@ namespace UnityEngine {
 			}
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
 	}
 }

@@ -44,7 +44,6 @@ namespace UnityEngine {
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 
 	public class Component : Object {
@@ -55,7 +54,6 @@ namespace UnityEngine {
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
 		public Collider2D collider2D { get { return go.collider2D; } }
@@ -130,10 +128,6 @@ namespace UnityEngine {
 			List<T> l = new List<T>();
 			foreach (Component c in comps) if (c is T && !c.destroyed) l.Add((T)(object)c);
 			return l.ToArray();
-		}
-		public T GetComponentInChildren<T>() {
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			List<T> l = new List<T>();

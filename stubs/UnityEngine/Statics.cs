@@ -44,7 +44,6 @@ namespace UnityEngine {
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
 
@@ -112,8 +111,6 @@ namespace UnityEngine {
 		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
 		public static void Save() {
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in Data) lines.Add(Escape(kv.Key) + "\t" + Escape(kv.Value));
@@ -252,7 +249,6 @@ namespace UnityEngine {
 				return task == null;
 			}
 		}
-		public string error { get { return isDone ? _error : null; } }
 		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return isDone && _error == null ? new Texture2D { name = Path.GetFileName(url) } : null; } }
