@@ -56,6 +56,7 @@ public class BoosterPage : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+#if UNITY_EDITOR
 		if (Input.GetKeyDown (KeyCode.F)) {
 			Open_MissionComplete(1);
 		}
@@ -74,6 +75,7 @@ public class BoosterPage : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.S)) {
 			Open_BoosterList();
 		}
+#endif
 	}
 
 	public void initz(){

@@ -15,9 +15,8 @@ public class Con_itemshopObj : MonoBehaviour {
 		initStart(MyShopData);
 	}
 	public void initStart(TowerFunction.ShopData _MyShopData){
-		// Appends the weapon type to the button name each call, so repeated reinitStart keeps
-		// lengthening it.
-		Btm.gameObject.name=Btm.gameObject.name+_MyShopData._weapontype.ToString();
+		// Appends the weapon type to the button name once; reinitStart passes the same data.
+		if(MyShopData!=_MyShopData)Btm.gameObject.name=Btm.gameObject.name+_MyShopData._weapontype.ToString();
 		MyShopData=_MyShopData;
 
 		// Marks this item only when it matches the first quick-slot item.
@@ -30,7 +29,10 @@ public class Con_itemshopObj : MonoBehaviour {
 		}
 
 		// Null weapon type, or cost above the player's coins or tokens, disables and greys the
-		// button.
+		// button; it is enabled again first, for a balance that has risen since.
+		Btm.isEnabled=true;
+		Image.color=Color.white;
+		Cost.color=Color.white;
 		if(_MyShopData._weapontype!=weapontype.Null){
 			if(!isUseToken){
 				_name.text=MyShopData._Namge;

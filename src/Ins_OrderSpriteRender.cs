@@ -8,7 +8,7 @@ public class Ins_OrderSpriteRender : MonoBehaviour {
 	public initzTower tower;
 	void Start () {
 		if(tower==null)Debug.LogError(gameObject.name);
-		Order_Insz=tower.myOrder;
+		if(tower!=null)Order_Insz=tower.myOrder;
 		if(gameObject.GetComponent<SpriteRenderer>()!=null){
 			int temp=gameObject.GetComponent<SpriteRenderer>().sortingOrder;
 			// The prefab's own order is saved on the first run, so later resetOrder calls add the

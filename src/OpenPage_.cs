@@ -84,11 +84,11 @@ public class OpenPage_ : MonoBehaviour {
 
 			if(!isHaveChange)
 			{
-				OpenPage(PageType.RebornPage);
-				page.GetComponent<_SpecialAds>()._changefinishpage();	
+				OpenPage(PageType.RebornPage).GetComponent<_SpecialAds>()._changefinishpage();	
 			}
 		
 			// No new page object is returned for this type.
+			isclosePrv = true;
 			return null;
 
 		}

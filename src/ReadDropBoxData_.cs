@@ -45,9 +45,9 @@ public class ReadDropBoxData_ : MonoBehaviour
 		DataConfig = string.Empty;
 		DataMission = string.Empty;
 		Debug.Log("loadfail");
-		// Falls back to the last cached text. With no cache, everything stays empty and
-		// _isDataDropBoxFinish stays false.
-		if(PlayerPrefs.GetString("DataGameLoadingFinish").Length > 0)
+		// Falls back to the last cached text. With no cache, or one without the three sections,
+		// everything stays empty and _isDataDropBoxFinish stays false.
+		if(PlayerPrefs.GetString("DataGameLoadingFinish").Split('|').Length > 2)
         {
 			loadfinish(PlayerPrefs.GetString( "DataGameLoadingFinish"));
 		}
@@ -77,8 +77,8 @@ public class ReadDropBoxData_ : MonoBehaviour
 		Debug.Log(TextData);
 		_isInitzDataDropBox = true;
 
-		// An empty response counts as a failure, whatever its cause.
-		if (TextData.Length != 0)
+		// An error, or a response without the three sections, counts as a failure.
+		if (www.error == null && TextData.Split('|').Length > 2)
         {
 			loadfinish(TextData);
 		}

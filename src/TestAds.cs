@@ -29,6 +29,19 @@ public class TestAds : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
+
+	// The events are static, so a destroyed screen must leave them.
+	void OnDestroy () {
+		Advertising.didComplete 						-= didComplete;
+		Advertising.didFailToLoad 						-= didFailToLoad;
+		Advertising.didClose 							-= didClose;
+		FacebookManager.didLogin 						-= didLogin;
+		FacebookManager.didFailToLogin 					-= didFailToLogin;
+		FacebookManager.didShare 						-= didShare;
+		FacebookManager.didFailToShare 					-= didFailToShare;
+		RateUs.didRate									-= didRate;
+		RateUs.didCancel								-= didCancel;
+	}
 	
 	void OnGUI()
 	{
@@ -76,8 +89,9 @@ public class TestAds : MonoBehaviour {
 
 		
 		if(GUILayout.Button("RateUs")) {
-			// Each press attaches the handlers again, so after n presses one rating result updates
-			// the label n times.
+			// The handlers are attached once, however often it is pressed, so OnDestroy leaves them.
+			RateUs.didRate															-= didRate;
+			RateUs.didCancel														-= didCancel;
 			RateUs.didRate															+= didRate;
 			RateUs.didCancel														+= didCancel;
 			RateUs.Show();

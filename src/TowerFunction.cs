@@ -121,8 +121,8 @@ public class TowerFunction
                         // names are ignored, and a bad number makes the Convert call throw.
                         if (split5[0] == "Coin") { lvdata._Coin = System.Convert.ToInt32(split5[1]); }
                         if (split5[0] == "Token") { lvdata._Token = System.Convert.ToInt32(split5[1]); }
-                        if (split5[0] == "Count") { lvdata._Count = System.Convert.ToSingle(split5[1]); }
-						if (split5[0] == "Time") { lvdata._Time = System.Convert.ToSingle(split5[1]); }
+                        if (split5[0] == "Count") { lvdata._Count = System.Convert.ToSingle(split5[1], System.Globalization.CultureInfo.InvariantCulture); }
+						if (split5[0] == "Time") { lvdata._Time = System.Convert.ToSingle(split5[1], System.Globalization.CultureInfo.InvariantCulture); }
 					}
 
                     towerdata.TowerUpgradeDataList.Add(lvdata);

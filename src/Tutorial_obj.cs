@@ -166,13 +166,12 @@ public class Tutorial_obj : MonoBehaviour
 
     /// <summary>
     /// Hides each named object and keeps it so Endfix can show it again; GameObject.Find only finds
-    /// active objects.
+    /// active objects, so a second call adds only those shown since and keeps the first ones.
     /// </summary>
     void Startfix()
     {
 
         
-        objfind.Clear();
         for (int i = 0; i < fixEnbleName.Length; i++ )
         {
             

@@ -3,6 +3,7 @@ using UnityEngine;
 public class _DeadPage : MonoBehaviour {
 	
 	public GameObject pageFb;
+	GameObject confirmPost;
 	
 	public  getBonusType _getBonusType;
 	public  double NextHoursTime ;
@@ -119,14 +120,13 @@ public class _DeadPage : MonoBehaviour {
 
 	public void OpenConfirmPost()
 	{
-		// The prefab field is replaced by the instance, so a second call clones the previous
-		// dialog.
-		pageFb = Instantiate (pageFb) as GameObject;
-		pageFb.transform.parent = gameObject.transform;
-		pageFb.transform.localScale = Vector3.one;
-		pageFb.transform.localPosition = Vector3.zero;
-		pageFb.GetComponent<_Confirm>().EV = new EventDelegate (Acc_post);
-		pageFb.GetComponent<_Confirm>().EV_des = new EventDelegate (Des_post);
+		// The instance is kept apart from the prefab, so the dialog can be opened again.
+		confirmPost = Instantiate (pageFb) as GameObject;
+		confirmPost.transform.parent = gameObject.transform;
+		confirmPost.transform.localScale = Vector3.one;
+		confirmPost.transform.localPosition = Vector3.zero;
+		confirmPost.GetComponent<_Confirm>().EV = new EventDelegate (Acc_post);
+		confirmPost.GetComponent<_Confirm>().EV_des = new EventDelegate (Des_post);
 	}
 
 	public void Acc_post()
@@ -138,13 +138,13 @@ public class _DeadPage : MonoBehaviour {
 		FacebookManager.didLogin += didLogin;
 		FacebookManager.didFailToLogin += didFailToLogin;	
 		FacebookManager.Login ();
-		Destroy (pageFb);
+		Destroy (confirmPost);
 
 	}
 	public void Des_post()
 	{
 		PlayerPrefs.SetInt("checkPublicAction", 1);
-		Destroy (pageFb);
+		Destroy (confirmPost);
 	}
 	
 	

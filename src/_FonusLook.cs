@@ -22,8 +22,8 @@ public class _FonusLook : MonoBehaviour
     public void Focus_Move(Transform trans)
     {
         ismove = true;
-        // This reads the quaternion's z part, not an angle in degrees.
-        M = this.gameObject.transform.rotation.z;
+        // The turn starts from the current z angle in degrees, between -180 and 180.
+        M = Mathf.DeltaAngle(0, this.gameObject.transform.rotation.eulerAngles.z) * Flag;
         targetpost = trans;
 
     }
@@ -33,8 +33,7 @@ public class _FonusLook : MonoBehaviour
         if (ismove)
         {
             float a = Mathf.Atan((targetpost.position.y - this.gameObject.transform.position.y) / (targetpost.position.x - this.gameObject.transform.position.x)) * 180f / 3.1415927f;
-            // Steps by speed each frame, so M can pass the target angle and swing back and forth
-            // around it.
+            // Steps by speed each frame until M is within one step of the target angle.
             if (M > a)
             {
                 M -= speed;
@@ -46,8 +45,7 @@ public class _FonusLook : MonoBehaviour
             Quaternion Q = Quaternion.Euler(0, 0, M * Flag);
             this.gameObject.transform.rotation = Q;
 
-            // Compares a quaternion part with an angle in degrees.
-            if (this.gameObject.transform.rotation.z == a * Flag)
+            if (Mathf.Abs(M - a) < speed)
             {
                 ismove = false;
             }

@@ -37,6 +37,8 @@ public class _chicken : MonoBehaviour {
 	float timeFreeze;
 	bool isFreeze;
 	int countGen;
+	//Crow
+	IEnumerator crowEffect;
 	void Start()
 	{
 		Anim.Play ("chick_idle" , -1 , 0);
@@ -230,6 +232,8 @@ public class _chicken : MonoBehaviour {
 								_transCg.localScale = new Vector3 (-1, 1, 1);
 								Horizontal_speed = 5;
 						}
+						// A frozen bird runs at half speed, as UnFreeze will double it.
+						if(isFreeze)Horizontal_speed = Horizontal_speed / 2;
 						Anim.SetBool ("isground", true);
 
 			Anim.Play("chick_run" , -1 , 0);
@@ -387,7 +391,8 @@ public class _chicken : MonoBehaviour {
 					_manager.mg.ui.changeLive(-1);
 					_objBoom.SetActive(false);
 				}
-				Dead(0);
+				// A bird that gets home is taken away unpaid; only kills pay.
+				Destroy(gameObject);
 			}
 						
 				}
@@ -472,8 +477,9 @@ public class _chicken : MonoBehaviour {
 					// others.
 					Sound_.sound.Play (Sound_.sound._list._sound_Sfx_Anim_Crow[Sound_.sound._list._sound_Sfx_Anim_Crow.Length-1]);
 
-					StopCoroutine("_Effect");
-					StartCoroutine(_Effect(spr[1].gameObject,0.2f));
+					if(crowEffect != null)StopCoroutine(crowEffect);
+					crowEffect = _Effect(spr[1].gameObject,0.2f);
+					StartCoroutine(crowEffect);
 
 					Vector3 post = gameObject.transform.position;
 					// A hit crow jumps sideways to a new drop x within 0.2 s and faces the way it

@@ -30,9 +30,10 @@ public class _data_editor : MonoBehaviour
     public static void ChangeConfix()
     {
         // Remote config is comma-separated key:value pairs. Newlines are removed first so line
-        // breaks between entries don't end up inside keys. Unknown keys are ignored.
+        // breaks between entries don't end up inside keys. Empty entries and unknown keys are
+        // ignored; numbers are read with a dot, whatever the device's language.
         string _datain = ReadDropBoxData_.DataConfig.Replace("\n",string.Empty);
-        string[] splits =_datain.Split(',');
+        string[] splits =_datain.Split(new char[]{','}, System.StringSplitOptions.RemoveEmptyEntries);
         foreach(string str in splits)
         {
             string[] vals = str.Split(':');
@@ -52,7 +53,7 @@ public class _data_editor : MonoBehaviour
                 StartCoinByBoxAds = System.Convert.ToInt32(vals[1]);
             }
             if(vals[0] == "perSummaryCoinByBoxAds"){
-                perSummaryCoinByBoxAds = System.Convert.ToSingle(vals[1]);
+                perSummaryCoinByBoxAds = System.Convert.ToSingle(vals[1], System.Globalization.CultureInfo.InvariantCulture);
             }
             // Some remote key names differ from the field names: LifePointTower sets
             // LivePointTower, EndGamegetTokenbyAds sets Token_bonusLookEndVdo, and MyHpStart sets
@@ -85,10 +86,10 @@ public class _data_editor : MonoBehaviour
             }
 
             if(vals[0] == "TimeItem_max"){
-                TimeItem_max = System.Convert.ToSingle(vals[1]);
+                TimeItem_max = System.Convert.ToSingle(vals[1], System.Globalization.CultureInfo.InvariantCulture);
             }
             if(vals[0] == "WeaponItem_max"){
-                WeaponItem_max = System.Convert.ToSingle(vals[1]);
+                WeaponItem_max = System.Convert.ToSingle(vals[1], System.Globalization.CultureInfo.InvariantCulture);
             }
             if(vals[0] == "Combo_max"){
                 Combo_max = System.Convert.ToInt32(vals[1]);
@@ -98,7 +99,7 @@ public class _data_editor : MonoBehaviour
                 ShopExchangeTokentoCoin = System.Convert.ToInt32(vals[1]);
             }
             if(vals[0] == "NotificationManager_Day"){
-                NotificationManager_Day = System.Convert.ToSingle(vals[1]);
+                NotificationManager_Day = System.Convert.ToSingle(vals[1], System.Globalization.CultureInfo.InvariantCulture);
             }
             if(vals[0] == "NotificationManager_Message"){
                 FenroRoSettings.instance.LocalNotificationMessage = vals[1];

@@ -123,7 +123,7 @@ public class _initstart : MonoBehaviour
 			
 			
 			
-						if (loadingsc_mark.activeSelf) {
+						if (loadingsc_mark != null && loadingsc_mark.activeSelf) {
 								if (loadingsc_barload != null)
 										loadingsc_barload.fillAmount = async.progress;
 			

@@ -28,6 +28,7 @@ public class _shooting : MonoBehaviour
 
     GameObject autobot_;
     float _itemgod_time;
+    float _itemgod_timemax;
 
     /// <summary>
     /// Same as initWeapon, but first marks the weapon as a shop purchase.
@@ -383,6 +384,7 @@ public class _shooting : MonoBehaviour
             autobot_ = Instantiate(_manager.mg.objlist.prefabs_AutoBot, gameObject.transform.position, Quaternion.identity) as GameObject;
             _itemgod_time = _data_editor.TimeItem_max + (Booster.get_ValueBooster(BoosterType.booster_auto));
         }
+        _itemgod_timemax = _itemgod_time;
 
     }
 
@@ -393,9 +395,8 @@ public class _shooting : MonoBehaviour
             _itemgod_time -= Time.deltaTime;
             Debug.Log("_itemgod_time  :  " + _itemgod_time);
 
-            // The bar divides by the base time without the booster, so with a booster it starts
-            // above full. For example, 15 of 10 seconds gives 1.5.
-            _manager.mg.ui._ItemGod_Barload.fillAmount = _itemgod_time / _data_editor.TimeItem_max;
+            // The bar divides by the whole time, booster included, so it starts full.
+            _manager.mg.ui._ItemGod_Barload.fillAmount = _itemgod_time / _itemgod_timemax;
 
         }
         else

@@ -128,13 +128,14 @@ public class _towermanager : MonoBehaviour
 
 
     /// <summary>
-    /// Buys the selected shop item and then clears the selection. Only coin purchases raise the
-    /// price for next time and add the item to the quick bar.
+    /// Buys the selected shop item with tokens or coins, as the item is priced, and then clears the
+    /// selection. Only coin purchases raise the price for next time and add the item to the quick
+    /// bar.
     /// </summary>
     public void BuyItem()
     {
         Debug.Log("BuyItem");
-        if (_manager.Coin >= SelectShop.MyShopData._Cost)
+        if ((SelectShop.isUseToken ? _data_editor.token : _manager.Coin) >= SelectShop.MyShopData._Cost)
         {
             _manager.mg.shoot.initWeaponByShop(SelectShop.MyShopData._weapontype);
             if (SelectShop.isUseToken)

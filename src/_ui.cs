@@ -31,7 +31,7 @@ public class _ui : MonoBehaviour {
 
 	/// <summary>
 	/// At 0 lives the round ends, on the next frame, once the contact that took the last life
-	/// has paid its bird.
+	/// is done.
 	/// </summary>
 	public void changeLive(int n)
 	{

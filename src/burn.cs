@@ -61,9 +61,9 @@ public class burn : MonoBehaviour
 		GameObject shoted1 = Instantiate (_bullet, _shootingTarget.position, _shootingTarget.transform.rotation) as GameObject;	// Instantiate
 		Destroy (shoted1, 8.0f);
 		TweenRotation tr = shoted1.GetComponent<TweenRotation>();
-		// flag is the tower's x scale, so a flipped tower spins its spray the other way.
-		tr.to.z *= initz.flag;
-		tr.from.z *= initz.flag;
+		// flag is the tower's x scale; its sign alone makes a flipped tower spin its spray the other way.
+		tr.to.z *= Mathf.Sign(initz.flag);
+		tr.from.z *= Mathf.Sign(initz.flag);
 		// rageBullet needs at least two entries: the minimum and maximum spin duration.
 		tr.duration = UnityEngine.Random.Range(rageBullet[0], rageBullet[1]);
 

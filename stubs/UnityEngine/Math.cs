@@ -119,6 +119,7 @@ namespace UnityEngine {
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Repeat(float t, float len) { return t - (float)System.Math.Floor(t / len) * len; }
+		public static float DeltaAngle(float current, float target) { return Repeat(target - current + 180, 360) - 180; }
 	}
 
 	public static class Random {

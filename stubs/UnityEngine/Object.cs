@@ -83,6 +83,10 @@ namespace UnityEngine {
 			foreach (Coroutine c in Engine.coroutines)
 				if (c.owner == this && c.method == methodName) c.done = true;
 		}
+		public void StopCoroutine(IEnumerator routine) {
+			foreach (Coroutine c in Engine.coroutines)
+				if (c.owner == this && c.stack.Contains(routine)) c.done = true;
+		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in Engine.coroutines)
 				if (c.owner == this) c.done = true;

@@ -220,7 +220,8 @@ namespace UnityEngine {
 		}
 	}
 
-	// Reads a file path or file:// URL at once; http only on loopback. Yield it to wait for isDone.
+	// Reads a file path or file:// URL at once; http only on loopback, where an error status keeps its
+	// body as text, as Unity's does. Yield it to wait for isDone.
 	public sealed class WWW {
 		static readonly HttpClient http = new HttpClient();
 		readonly string url;
@@ -233,11 +234,16 @@ namespace UnityEngine {
 				if (url.StartsWith("http://") || url.StartsWith("https://")) {
 					Uri u = new Uri(url);
 					if (!u.IsLoopback) throw new InvalidOperationException("no network here: " + u.Host);
-					task = http.GetByteArrayAsync(u);
+					task = Get(u);
 				} else {
 					data = System.IO.File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
 				}
 			} catch (Exception e) { _error = e.Message; }
+		}
+		async Task<byte[]> Get(Uri u) {
+			HttpResponseMessage r = await http.GetAsync(u);
+			if (!r.IsSuccessStatusCode) _error = (int)r.StatusCode + " " + r.ReasonPhrase;
+			return await r.Content.ReadAsByteArrayAsync();
 		}
 		public bool isDone {
 			get {
@@ -251,6 +257,7 @@ namespace UnityEngine {
 		}
 		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public string error { get { return isDone ? _error : null; } }
 		public Texture2D texture { get { return isDone && _error == null ? new Texture2D { name = Path.GetFileName(url) } : null; } }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 	}
