@@ -140,6 +140,18 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ATutorialPageShownAtOnceGivesBackTheButtonsItHid()
+	{
+		Play p = Play.Boot();
+		((GameObject)Resources.Load("tutorial/Tutorial_Active_0")).GetComponent<Tutorial_obj>().NextTimeCon = true;
+		p.Do("swipe 5 0 -5 0", "press Setting(Clone) _OnTutorial", "press yes", "wait 1.5");
+		Assert.Null(GameObject.Find("shop"));
+		p.Do("press Tutorial_Active_0(Clone) Next");
+		Assert.NotNull(GameObject.Find("shop"));
+		p.NoErrors();
+	}
+
+	[Fact]
 	public void ShopLoadsTheStoreProductsAndOnlyAPaidPurchaseDelivers()
 	{
 		AndroidInAppPurchaseManager store = NewStore();
@@ -274,7 +286,8 @@ public class MenuTests
 	{
 		Play p = Play.Boot();
 		PlayerPrefs.SetInt("booster_uppoint", 2);
-		p.Do("press boosters", "wait 1", "press draw", "wait 6");
+		p.Do("press boosters", "wait 1", "key F", "wait 3", "press draw", "wait 6");
+		Assert.Equal((0, 12), (Booster.Exp(), _data_editor.token));
 		BoosterType won = Assert.Single(Booster.get_BoosterList());
 		Assert.Equal(1, Booster.get_lvbooster(won));
 		Assert.Contains("name: " + Booster.GetData(won)._Name, p.Show());

@@ -28,6 +28,37 @@ public class RoundTests
 		p.NoErrors();
 	}
 
+	/// <summary>
+	/// A download with fewer than three sections, or an error page, leaves the cached copy in use.
+	/// </summary>
+	[Fact]
+	public void ABrokenDownloadFallsBackOnTheCachedCopy()
+	{
+		Play p = Play.Boot(Remote);
+		System.IO.File.WriteAllText(Scenes.RemotePath, Remote.Substring(0, Remote.LastIndexOf('|')));
+		p.Restart();
+		Assert.Equal(2500, _data_editor.StartCoin_);
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		using var server = new System.Net.HttpListener();
+		server.Prefixes.Add("http://localhost:" + port + "/");
+		server.Start();
+		server.BeginGetContext(r =>
+		{
+			var c = server.EndGetContext(r);
+			c.Response.StatusCode = 404;
+			c.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes("a|Not|Found"));
+			c.Response.Close();
+		}, null);
+		Scenes.RemotePath = "http://localhost:" + port + "/";
+		p.Restart();
+		Assert.Equal(2500, _data_editor.StartCoin_);
+		Assert.Equal(Remote, PlayerPrefs.GetString("DataGameLoadingFinish"));
+		p.NoErrors();
+	}
+
 	[Fact]
 	public void TappedBirdDiesAndPaysPointsCoinsAndMissionEvents()
 	{
@@ -51,6 +82,7 @@ public class RoundTests
 		p.Do("wait 30");
 		Assert.False(_manager.playing);
 		Assert.Equal(0, _manager.Live);
+		Assert.Equal((1, 1), (GameState_.Point, _manager.KillAll_Count));
 		Assert.Contains("[RebornPage(Clone)]", p.Show());
 		p.Do("press RebornPage(Clone) _OnDes", "wait 9", "press close");
 		Assert.Contains("[DeadPage(Clone)]", p.Show());
@@ -138,17 +170,17 @@ public class RoundTests
 	}
 
 	/// <summary>
-	/// With the offer used, the second bird home takes the last life and ends the round at once.
+	/// With the offer used, the second bird home takes the last life and ends the round at once;
+	/// birds that get home pay nothing.
 	/// </summary>
 	[Fact]
-	public void TheDeadPageHasThePointsOfTheBirdThatTookTheLastLife()
+	public void WithTheOfferUsedTheNextBirdHomeEndsTheRoundUnpaid()
 	{
 		Play p = Play.Boot("6\t0\t3\t20\t0\t0\t0\t1\t1\t0\t0\t0\t0\t0\t8|killTotal\t1000\teasy\tKill 1000 birds\t1|MyHpStart:1");
 		p.Do("press StartPage(Clone) _OnPlay");
 		p.WaitFor("[RebornPage(Clone)]");
 		p.Do("press accept", "wait 0.1", "press goon", "wait 6");
-		Assert.Contains("[DeadPage(Clone)] point: 2 | best: 2", p.Show());
-		Assert.Equal(2, PlayerPrefs.GetInt("TOPPOINT"));
+		Assert.Contains("[DeadPage(Clone)] point: 0 | best: 0 | coins: 0 | tokens: 0 | kills: 0", p.Show());
 		p.NoErrors();
 	}
 

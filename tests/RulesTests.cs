@@ -68,7 +68,7 @@ public class RulesTests
 	public void RemoteConfigKeysReachTheirFields()
 	{
 		Play.Blank();
-		ReadDropBoxData_.DataConfig = "LifePointTower:9,EndGamegetTokenbyAds:4,MyHpStart:7,\nBoxChangeToAdsCoin:3-5,MaxLvBooster:6,Unknown:1,NotificationManager_Message:Come back";
+		ReadDropBoxData_.DataConfig = "LifePointTower:9,EndGamegetTokenbyAds:4,MyHpStart:7,,\nBoxChangeToAdsCoin:3-5,MaxLvBooster:6,Unknown:1,NotificationManager_Message:Come back,\n";
 		_data_editor.ChangeConfix();
 		Assert.Equal(9, _data_editor.LivePointTower);
 		Assert.Equal(4, _data_editor.Token_bonusLookEndVdo);
@@ -76,6 +76,29 @@ public class RulesTests
 		Assert.Equal((3, 5), (_data_editor.BoxChangeToAdsCoin_A, _data_editor.BoxChangeToAdsCoin_B));
 		Assert.Equal(6, Booster.maxlv_bosster);
 		Assert.Equal("Come back", FenroRoSettings.instance.LocalNotificationMessage);
+	}
+
+	/// <summary>
+	/// On a device whose language writes 2,5 for two and a half, the data still reads 2.5.
+	/// </summary>
+	[Fact]
+	public void ConfigAndTowerNumbersAreReadWithADotWhateverTheDevicesLanguage()
+	{
+		Play.Blank();
+		System.Globalization.CultureInfo device = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		System.Globalization.CultureInfo.CurrentCulture = comma;
+		try
+		{
+			ReadDropBoxData_.DataConfig = "TimeItem_max:2.5";
+			_data_editor.ChangeConfix();
+			TowerFunction.loadingAllTower();
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = device; }
+		Assert.Equal(2.5f, _data_editor.TimeItem_max);
+		Assert.Equal(2.8f, TowerFunction.getTowerData(towertype.cannon).TowerUpgradeDataList[1]._Time);
 	}
 
 	[Fact]

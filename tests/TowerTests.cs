@@ -76,7 +76,8 @@ public class TowerTests
 		Assert.Equal(2, _manager.mg.tower.TowerLvPlaying[0]);
 		Assert.Equal(18700, _manager.Coin);
 		Assert.Equal(2, mission_.KeepCounts[(int)MISSION_Keeper.consTowerMax_canon]);
-		p.Do("press resume", "wait 3");
+		p.Do("press shopTab", "press buyShotgun", "wait 3");
+		Assert.Equal(weapontype.Shotgun, _manager.mg.shoot.wanponnow);
 		Assert.True(cannon.init);
 		p.NoErrors();
 	}
@@ -172,10 +173,10 @@ public class TowerTests
 		Assert.Equal(coins - 4000 + 5000, _manager.Coin);
 		Buy(p, "buyToken");
 		Assert.Equal(13, _data_editor.token);
-		coins = _manager.Coin;
+		_manager.Coin = 0;
 		Buy(p, "exchangeCount");
 		Assert.Equal(12, _data_editor.token);
-		Assert.Equal(coins + 10000, _manager.Coin);
+		Assert.Equal(10000, _manager.Coin);
 		p.NoErrors();
 	}
 

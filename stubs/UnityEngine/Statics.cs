@@ -7,7 +7,6 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace UnityEngine {
 	public static class Time {
@@ -220,12 +219,11 @@ namespace UnityEngine {
 		}
 	}
 
-	// Reads a file path or file:// URL at once; http only on loopback, where an error status keeps its
-	// body as text, as Unity's does. Yield it to wait for isDone.
+	// Reads a file path or file:// URL at once, and http on loopback only, where an error status keeps
+	// its body as text, as Unity's does. It is done when made; yielding it waits a frame.
 	public sealed class WWW {
 		static readonly HttpClient http = new HttpClient();
 		readonly string url;
-		Task<byte[]> task;
 		byte[] data = new byte[0];
 		string _error;
 		public WWW(string url) {
@@ -234,31 +232,19 @@ namespace UnityEngine {
 				if (url.StartsWith("http://") || url.StartsWith("https://")) {
 					Uri u = new Uri(url);
 					if (!u.IsLoopback) throw new InvalidOperationException("no network here: " + u.Host);
-					task = Get(u);
+					HttpResponseMessage r = http.GetAsync(u).Result;
+					if (!r.IsSuccessStatusCode) _error = (int)r.StatusCode + " " + r.ReasonPhrase;
+					data = r.Content.ReadAsByteArrayAsync().Result;
 				} else {
 					data = System.IO.File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
 				}
 			} catch (Exception e) { _error = e.Message; }
 		}
-		async Task<byte[]> Get(Uri u) {
-			HttpResponseMessage r = await http.GetAsync(u);
-			if (!r.IsSuccessStatusCode) _error = (int)r.StatusCode + " " + r.ReasonPhrase;
-			return await r.Content.ReadAsByteArrayAsync();
-		}
-		public bool isDone {
-			get {
-				if (task != null && task.IsCompleted) {
-					if (task.IsCompletedSuccessfully) data = task.Result;
-					else _error = task.Exception != null ? task.Exception.InnerException.Message : "cancelled";
-					task = null;
-				}
-				return task == null;
-			}
-		}
-		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
+		public bool isDone { get { return true; } }
+		public byte[] bytes { get { return data; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public string error { get { return isDone ? _error : null; } }
-		public Texture2D texture { get { return isDone && _error == null ? new Texture2D { name = Path.GetFileName(url) } : null; } }
+		public string error { get { return _error; } }
+		public Texture2D texture { get { return _error == null ? new Texture2D { name = Path.GetFileName(url) } : null; } }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 	}
 }
