@@ -56,6 +56,7 @@ public class BoosterPage : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		// Keys that play the mission rewards are for trying the page in the editor only.
 #if UNITY_EDITOR
 		if (Input.GetKeyDown (KeyCode.F)) {
 			Open_MissionComplete(1);
