@@ -273,7 +273,6 @@ namespace UnityEngine {
 			if (endOfFrame || c.frame >= frame) return false;
 			if (y is WaitForSeconds) return Time.time >= c.until;
 			if (y is Coroutine) return ((Coroutine)y).done;
-			if (y is WWW) return ((WWW)y).isDone;
 			if (y is AsyncOperation) return ((AsyncOperation)y).isDone;
 			return true;
 		}

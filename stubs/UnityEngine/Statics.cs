@@ -240,7 +240,6 @@ namespace UnityEngine {
 				}
 			} catch (Exception e) { _error = e.Message; }
 		}
-		public bool isDone { get { return true; } }
 		public byte[] bytes { get { return data; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public string error { get { return _error; } }
