@@ -13,7 +13,7 @@ public class ChangePostTower : MonoBehaviour {
 	/// </summary>
 	public towertype Get_TowerStayInPost(string check_thispost){
 		towertype _temp=towertype._NULL;
-		for(int i=0;i<8;i++){
+		for(int i=0;i<_data_editor.CountTower;i++){
 			string _tw=((towertype)i).ToString();
 			string _Posttower=PlayerPrefs.GetString("post_"+_tw);
 			if(check_thispost==_Posttower){

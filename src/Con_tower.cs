@@ -44,7 +44,7 @@ public class Con_tower : MonoBehaviour {
 
 		// Only the first eight tower types are listed, and only those already unlocked (level
 		// above 0).
-		for(int i=0;i<8;i++){
+		for(int i=0;i<_data_editor.CountTower;i++){
 			if(_data_editor.lv_tower[(int)TowerFunction.TowerDataList[i]._towertype]!=0){
 				gen(TowerFunction.TowerDataList[i]);
 			}

@@ -63,7 +63,7 @@ using UnityEngine;
 			}else{
 				lv=_manager.mg.tower.TowerLvPlaying[(int)_TD._towertype];
 				// Levels run 0 to 10; at 10 there is no next upgrade entry, so cost is 0.
-				if(lv<10){
+				if(lv<_data_editor.MaxLvTower){
 				cost=_TD.TowerUpgradeDataList[lv]._Coin;
 				text_coin.text=cost.ToString("#,##0")+" Coins";
 				}else{
@@ -106,7 +106,7 @@ using UnityEngine;
 			}else{
 				text_DesNow.gameObject.SetActive(false);
 			}
-			if(lv<10){
+			if(lv<_data_editor.MaxLvTower){
 				text_DesNext.gameObject.SetActive(true);
 			string katext2=_temp[1].Replace("@C",_TD.TowerUpgradeDataList[lv]._Count.ToString());
 				katext2=katext2.Replace("@T",_TD.TowerUpgradeDataList[lv]._Time.ToString());
@@ -117,7 +117,7 @@ using UnityEngine;
 			}
 			Debug.Log("LVMAIN"+lvMain.ToString()+"_TD._towertype"+_TD._towertype.ToString());
 			// ui_imageLv must have at least 10 entries.
-			for(int i=0;i<10;i++){
+			for(int i=0;i<_data_editor.MaxLvTower;i++){
 					ui_imageLv[i].enabled=false;
 			}
 			for(int i=0;i<lv;i++){

@@ -24,7 +24,7 @@ public class TowerFunction
         towertype returnTowerByStr = towertype._NULL;
 
 
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < _data_editor.CountTower; i++)
         {
 
 
@@ -45,7 +45,7 @@ public class TowerFunction
     /// </summary>
     public static void loadingAllTower()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < _data_editor.CountTower; i++)
         {
 
             towertype chektowei = (towertype)i;

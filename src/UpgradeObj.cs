@@ -76,7 +76,7 @@ public class UpgradeObj : MonoBehaviour {
 		Debug.Log(_TD._towertype + " : " + lv);
 		
 		
-		if(lv < 10)
+		if(lv < _data_editor.MaxLvTower)
 		{
 			cost = _TD.TowerUpgradeDataList[lv]._Token ;
 			text_coin.text = cost + " Tokens";
@@ -102,7 +102,7 @@ public class UpgradeObj : MonoBehaviour {
 		
 
 		
-		if(lv >= 10)
+		if(lv >= _data_editor.MaxLvTower)
 		{
 			setcondition = btmTypeCons.full;
 		}
@@ -130,7 +130,7 @@ public class UpgradeObj : MonoBehaviour {
 		}
 		
 		
-		if(lv < 10)
+		if(lv < _data_editor.MaxLvTower)
 		{
 			text_DesNext.gameObject.SetActive(true);
 			string b = s[1].Replace("@C",_TD.TowerUpgradeDataList[lv]._Count.ToString());
@@ -142,7 +142,7 @@ public class UpgradeObj : MonoBehaviour {
 		
 		
 		
-		for(int i =0;i<10;i++)
+		for(int i =0;i<_data_editor.MaxLvTower;i++)
 		{
 			ui_imageLv[i].enabled = false;		
 		}

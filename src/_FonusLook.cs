@@ -14,7 +14,7 @@ public class _FonusLook : MonoBehaviour
     {
         // Atan only gives -90 to 90 degrees, so targets behind are not told apart from those
         // ahead, and Flag sets the turn direction.
-        float a = Mathf.Atan((trans.position.y - this.gameObject.transform.position.y) / (trans.position.x - this.gameObject.transform.position.x)) * 180f / 3.1415927f;
+        float a = Mathf.Atan((trans.position.y - this.gameObject.transform.position.y) / (trans.position.x - this.gameObject.transform.position.x)) * 180f / Mathf.PI;
         Quaternion Q = Quaternion.Euler(0, 0, a * Flag);
         this.gameObject.transform.rotation = Q;
     }
@@ -32,7 +32,7 @@ public class _FonusLook : MonoBehaviour
     {
         if (ismove)
         {
-            float a = Mathf.Atan((targetpost.position.y - this.gameObject.transform.position.y) / (targetpost.position.x - this.gameObject.transform.position.x)) * 180f / 3.1415927f;
+            float a = Mathf.Atan((targetpost.position.y - this.gameObject.transform.position.y) / (targetpost.position.x - this.gameObject.transform.position.x)) * 180f / Mathf.PI;
             // Steps by speed each frame until M is within one step of the target angle.
             if (M > a)
             {

@@ -80,7 +80,7 @@ public class _StartPage : MonoBehaviour {
 		if(PlayerPrefs.GetInt("login_token")==0)
 		{
 			PlayerPrefs.SetInt("login_token",1);
-			_manager.mg.ui.StartBonusToken(10,0.1f,null);
+			_manager.mg.ui.StartBonusToken(_data_editor.Token_bonusStartLogin,0.1f,null);
 		}
 	}
 

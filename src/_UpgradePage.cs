@@ -11,7 +11,7 @@ public class _UpgradePage : MonoBehaviour {
 	public void initz()
 	{
 
-		for(int i = 0;i<8;i++)
+		for(int i = 0;i<_data_editor.CountTower;i++)
 		{
 			gen(TowerFunction.TowerDataList[i]);
 		}
@@ -35,7 +35,7 @@ public class _UpgradePage : MonoBehaviour {
 	public void Upgrade_Main(UpgradeObj Up)
 	{
 
-		if(Up.lv<10)
+		if(Up.lv<_data_editor.MaxLvTower)
 		{
 
 			if(_data_editor.token>=Up.cost)

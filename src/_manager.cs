@@ -81,7 +81,7 @@ public class _manager : MonoBehaviour {
 		KillBoss_Count = 0;
 		MissionFinishCount = 0;
 		rebornUsed = false;
-		tower.TowerLvPlaying = new int[8];
+		tower.TowerLvPlaying = new int[_data_editor.CountTower];
 		playing = true;
 		ray.InputMonitor_Type_ = Input_Monitor_Type.ClickDown;
 		ray.LayerMask_ = shootLayer;
@@ -160,7 +160,7 @@ public class _manager : MonoBehaviour {
 		// Towers come down with the round (the trap keeps its mines); the next round builds them again.
 		tower._isMinigun.endshooting();
 		tower._isBurn.endshooting();
-		for(int i = 0; i < 8; i++)
+		for(int i = 0; i < _data_editor.CountTower; i++)
 		{
 			initzTower t = tower.GetTower((towertype)i);
 			if(t.isBoken)t._onRepair();
@@ -169,7 +169,7 @@ public class _manager : MonoBehaviour {
 			t.gameObject.SetActive(false);
 		}
 		tower.CheckShowTower();
-		_data_editor.CostUse_tower = new int[8];
+		_data_editor.CostUse_tower = new int[_data_editor.CountTower];
 		foreach(GameObject b in GameObject.FindGameObjectsWithTag("bullet"))
 		{
 			Destroy(b);

@@ -25,7 +25,7 @@ public class _towermanager : MonoBehaviour
 	/// Counts builds per tower during this play, indexed by the towertype value. It is sized for
 	/// the eight tower values 0 to 7.
 	/// </summary>
-	public int[] TowerLvPlaying = new int[8];
+	public int[] TowerLvPlaying = new int[_data_editor.CountTower];
 
 
 
