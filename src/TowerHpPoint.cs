@@ -12,7 +12,7 @@ public class TowerHpPoint : MonoBehaviour
 		if(HP <= 0)
         {
 			init._onBoken();
-			if (_data_editor.FirstTime[5])
+			if (_data_editor.FirstTime[(int)firsttype.Tower])
             {
 				_manager.mg.Cre_FirstTime(firsttype.Tower);
 			}

@@ -255,7 +255,7 @@ public class _chicken : MonoBehaviour {
 						//Tur
 						if(_chickentype == ChickenType.Tur)
 						{
-							if(_data_editor.FirstTime[4])
+							if(_data_editor.FirstTime[(int)firsttype.Tur])
 							{
 								_manager.mg.Cre_FirstTime(firsttype.Tur);
 							}
@@ -316,7 +316,7 @@ public class _chicken : MonoBehaviour {
 
 			if(_chickentype == ChickenType.Owl)
 			{
-				if(_data_editor.FirstTime[1])
+				if(_data_editor.FirstTime[(int)firsttype.Owl])
 				{
 					_manager.mg.Cre_FirstTime(firsttype.Owl);
 				}
@@ -328,7 +328,7 @@ public class _chicken : MonoBehaviour {
 			}
 			if(_chickentype == ChickenType.Seagull)
 			{
-				if(_data_editor.FirstTime[0])
+				if(_data_editor.FirstTime[(int)firsttype.Seagull])
 				{
 					_manager.mg.Cre_FirstTime(firsttype.Seagull);
 				}
@@ -468,7 +468,7 @@ public class _chicken : MonoBehaviour {
 				//Crow//
 				if(_chickentype == ChickenType.Crow)
 				{
-					if(_data_editor.FirstTime[3])
+					if(_data_editor.FirstTime[(int)firsttype.Crow])
 					{
 						_manager.mg.Cre_FirstTime(firsttype.Crow);
 					}
@@ -582,7 +582,7 @@ public class _chicken : MonoBehaviour {
 
 		if(_chickentype == ChickenType.Hen)
 		{
-			if(_data_editor.FirstTime[2])
+			if(_data_editor.FirstTime[(int)firsttype.Hen])
 			{
 				_manager.mg.Cre_FirstTime(firsttype.Hen);
 			}
@@ -612,7 +612,7 @@ public class _chicken : MonoBehaviour {
 		
 		if(_chickentype == ChickenType.Tur)
 		{
-			if(_data_editor.FirstTime[4])
+			if(_data_editor.FirstTime[(int)firsttype.Tur])
 			{
 				_manager.mg.Cre_FirstTime(firsttype.Tur);
 			}

@@ -119,14 +119,14 @@ public class _data_editor : MonoBehaviour
 		else
 		{
 			token = PlayerPrefs.GetInt("token");
-			lv_tower[0] = PlayerPrefs.GetInt("cannon");
-			lv_tower[1] = PlayerPrefs.GetInt("laser");
-			lv_tower[2] = PlayerPrefs.GetInt("minigun");
-			lv_tower[3] = PlayerPrefs.GetInt("missile");
-			lv_tower[4] = PlayerPrefs.GetInt("lighting");
-			lv_tower[5] = PlayerPrefs.GetInt("trap");
-			lv_tower[6] = PlayerPrefs.GetInt("burn");
-			lv_tower[7] = PlayerPrefs.GetInt("lasertrap");
+			lv_tower[(int)towertype.cannon] = PlayerPrefs.GetInt("cannon");
+			lv_tower[(int)towertype.laser] = PlayerPrefs.GetInt("laser");
+			lv_tower[(int)towertype.minigun] = PlayerPrefs.GetInt("minigun");
+			lv_tower[(int)towertype.missile] = PlayerPrefs.GetInt("missile");
+			lv_tower[(int)towertype.lighting] = PlayerPrefs.GetInt("lighting");
+			lv_tower[(int)towertype.trap] = PlayerPrefs.GetInt("trap");
+			lv_tower[(int)towertype.burn] = PlayerPrefs.GetInt("burn");
+			lv_tower[(int)towertype.lasertrap] = PlayerPrefs.GetInt("lasertrap");
 		}
 
 
@@ -248,35 +248,35 @@ public class _data_editor : MonoBehaviour
 	public static void Set_FirstTimePopup()
 	{
 		if( PlayerPrefs.GetInt("FirstTimePopup_Seagull") == 0){
-			FirstTime[0] = (true);
+			FirstTime[(int)firsttype.Seagull] = (true);
 		}else{
-			FirstTime[0] = (false);
+			FirstTime[(int)firsttype.Seagull] = (false);
 		}
 		if( PlayerPrefs.GetInt("FirstTimePopup_Owl") == 0){
-			FirstTime[1] = (true);
+			FirstTime[(int)firsttype.Owl] = (true);
 		}else{
-			FirstTime[1] = (false);
+			FirstTime[(int)firsttype.Owl] = (false);
 		}
 		if( PlayerPrefs.GetInt("FirstTimePopup_Hen") == 0){
-			FirstTime[2] = (true);
+			FirstTime[(int)firsttype.Hen] = (true);
 		}else{
-			FirstTime[2] = (false);
+			FirstTime[(int)firsttype.Hen] = (false);
 		}
 		if( PlayerPrefs.GetInt("FirstTimePopup_Crow") == 0){
-			FirstTime[3] = (true);
+			FirstTime[(int)firsttype.Crow] = (true);
 		}else{
-			FirstTime[3] = (false);
+			FirstTime[(int)firsttype.Crow] = (false);
 		}
 		if( PlayerPrefs.GetInt("FirstTimePopup_Tur") == 0){
-			FirstTime[4] = (true);
+			FirstTime[(int)firsttype.Tur] = (true);
 		}else{
-			FirstTime[4] = (false);
+			FirstTime[(int)firsttype.Tur] = (false);
 		}
 
         if( PlayerPrefs.GetInt("FirstTimePopup_Tower") == 0){
-            FirstTime[5] = (true);
+            FirstTime[(int)firsttype.Tower] = (true);
         }else{
-            FirstTime[5] = (false);
+            FirstTime[(int)firsttype.Tower] = (false);
         }
 	}
 

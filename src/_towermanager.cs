@@ -176,32 +176,32 @@ public class _towermanager : MonoBehaviour
     /// </summary>
     public void CheckShowTower()
     {
-        if (_data_editor.lv_tower[0] != 0)
+        if (_data_editor.lv_tower[(int)towertype.cannon] != 0)
         {
             _isCannon.gameObject.SetActive(true);
             _isCannon.initz.setPost();
         }
-        if (_data_editor.lv_tower[1] != 0)
+        if (_data_editor.lv_tower[(int)towertype.laser] != 0)
         {
             _isLaser.gameObject.SetActive(true);
             _isLaser.initz.setPost();
         }
-        if (_data_editor.lv_tower[4] != 0)
+        if (_data_editor.lv_tower[(int)towertype.lighting] != 0)
         {
             _isLighting.gameObject.SetActive(true);
             _isLighting.initz.setPost();
         }
-        if (_data_editor.lv_tower[2] != 0)
+        if (_data_editor.lv_tower[(int)towertype.minigun] != 0)
         {
             _isMinigun.gameObject.SetActive(true);
             _isMinigun.initz.setPost();
         }
-        if (_data_editor.lv_tower[3] != 0)
+        if (_data_editor.lv_tower[(int)towertype.missile] != 0)
         {
             _isMissile.gameObject.SetActive(true);
             _isMissile.initz.setPost();
         }
-        if (_data_editor.lv_tower[6] != 0)
+        if (_data_editor.lv_tower[(int)towertype.burn] != 0)
         {
             _isBurn.gameObject.SetActive(true);
             _isBurn.initz.setPost();

@@ -106,28 +106,28 @@ public class mission_ : MonoBehaviour {
 		  }
           int x = -1;
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_canon){
-          x = 0; 
+          x = (int)towertype.cannon; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_laser){
-          x = 1; 
+          x = (int)towertype.laser; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_minigun){
-          x = 2; 
+          x = (int)towertype.minigun; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_missile){
-          x = 3; 
+          x = (int)towertype.missile; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_lighting){
-          x = 4; 
+          x = (int)towertype.lighting; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_trap){
-          x = 5; 
+          x = (int)towertype.trap; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_burn){
-          x = 6; 
+          x = (int)towertype.burn; 
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerMax_lasertrap){
-          x = 7; 
+          x = (int)towertype.lasertrap; 
           }
           
           // A tower-max mission is rejected when that tower is locked (level 0) or already played
@@ -142,28 +142,28 @@ public class mission_ : MonoBehaviour {
           }
           if(MissionDataList[id].mk == MISSION_Keeper.consTowerAll){
             int temp = 0;
-          	if(_data_editor.lv_tower[0] != 0){
+          	if(_data_editor.lv_tower[(int)towertype.cannon] != 0){
                 temp ++;			
 			}
-			if(_data_editor.lv_tower[1] != 0){
+			if(_data_editor.lv_tower[(int)towertype.laser] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[2] != 0){
+			if(_data_editor.lv_tower[(int)towertype.minigun] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[3] != 0){
+			if(_data_editor.lv_tower[(int)towertype.missile] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[4] != 0){
+			if(_data_editor.lv_tower[(int)towertype.lighting] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[5] != 0){
+			if(_data_editor.lv_tower[(int)towertype.trap] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[6] != 0){
+			if(_data_editor.lv_tower[(int)towertype.burn] != 0){
 				temp ++;
 			}
-			if(_data_editor.lv_tower[7] != 0){
+			if(_data_editor.lv_tower[(int)towertype.lasertrap] != 0){
 				temp ++;
 			}
 			// Needs at least three unlocked towers.
