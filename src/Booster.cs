@@ -131,8 +131,7 @@ public class Booster : MonoBehaviour {
     }
     public static int get_lvbooster(BoosterType bt)
     {
-        int lv = PlayerPrefs.GetInt(bt.ToString());
-        return lv;
+        return PlayerPrefs.GetInt(bt.ToString());
     }
 
     public static List<BoosterType> get_BoosterList()

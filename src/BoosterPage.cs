@@ -82,9 +82,9 @@ public class BoosterPage : MonoBehaviour {
 	public void initz(){
 		_Count.text = Booster.Exp().ToString() + "/" + Booster.maxExptoup_bosster.ToString();
 		_Point.text = Booster.UpPoint().ToString();
-		// Both values are cast to float so the fill is a fraction, for example 3/10 gives 0.3
+		// Exp is cast to float so the fill is a fraction, for example 3/10 gives 0.3
 		// instead of integer 0.
-		_barload.fillAmount = (float)Booster.Exp() / (float)Booster.maxExptoup_bosster;
+		_barload.fillAmount = (float)Booster.Exp() / Booster.maxExptoup_bosster;
 	}
 
 	public void Close(){

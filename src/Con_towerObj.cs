@@ -85,7 +85,7 @@ using UnityEngine;
 			if(_manager.mg.tower._checkTowerBoken(my_towertype)){
 				Debug.Log("Check Repair");
 				// Repair costs 30% of coins spent, truncated: 1,000 spent gives 300.
-				cost=(int)(((float)_data_editor.CostUse_tower[(int)my_towertype])*0.3f);
+				cost=(int)(_data_editor.CostUse_tower[(int)my_towertype]*0.3f);
 				Debug.Log(cost);
 				Debug.Log(_data_editor.CostUse_tower[(int)my_towertype]);
 				text_coin.text="Repair "+cost.ToString("#,##0")+" Coins";

@@ -114,7 +114,7 @@ public class _InvitePage : MonoBehaviour {
 		ReadData();
 
 		_count.text=Invite.GetInvite_Count()+"/"+_data_editor.InviteMax;
-		_loadbar.fillAmount=(float)(Invite.GetInvite_Count())/(float)_data_editor.InviteMax;
+		_loadbar.fillAmount=(float)Invite.GetInvite_Count()/_data_editor.InviteMax;
 
 	}
 

@@ -64,7 +64,7 @@ public class Message_ : MonoBehaviour {
 	IEnumerator CloseTalk(){
 		yield return new WaitForSeconds(0.25f);
 		// Slides off below the screen after the bubble shrinks, then DES destroys it.
-		TweenPosition TP=_Bar.AddComponent<TweenPosition>() as TweenPosition;
+		TweenPosition TP=_Bar.AddComponent<TweenPosition>();
 				TP.to=new Vector3(0,-800,0);
 				TP.from=new Vector3(0,0,0);
 				TP.duration=0.2f;
@@ -72,7 +72,7 @@ public class Message_ : MonoBehaviour {
 				TP.onFinished.Add(ED);
 	}
 	public void BtmUp(){
-		TweenPosition TP=_Bar.AddComponent<TweenPosition>() as TweenPosition;
+		TweenPosition TP=_Bar.AddComponent<TweenPosition>();
 				TP.to=new Vector3(0,0,0);
 				TP.from=new Vector3(0,-800,0);
 				TP.duration=0.2f;

@@ -171,7 +171,6 @@ public class _AsdFuntion : MonoBehaviour
 	string cap(string data)
 	{
 		int a = data.IndexOf('[');
-		int b = data.IndexOf(']');
 		
 		string c =  data.Substring(a+1);
 		

@@ -27,7 +27,6 @@ public class _StartPage : MonoBehaviour {
 
 	public void init()
 	{
-		string strTalk = string.Empty;
 		Sound_.sound.Play(Sound_.sound._list._sound_Sfx_Anim_Sheep);
 
 		_uilabelBestPoint.text = GameState_.getToppoint().ToString("#,##0");
@@ -95,7 +94,7 @@ public class _StartPage : MonoBehaviour {
 	public void Swipe()
 	{
 			Sound_.sound.Play(Sound_.sound._list._sound_Sfx_click);
-			GameObject _gameobj =OpenPage_.op.OpenPage(PageType.Setting,false) as GameObject;
+			GameObject _gameobj =OpenPage_.op.OpenPage(PageType.Setting,false);
 			_gameobj.transform.parent=this.gameObject.transform;
 	}
 

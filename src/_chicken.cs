@@ -785,7 +785,7 @@ public class _chicken : MonoBehaviour {
 		{
 			_objBoom.SetActive(false);
 			
-			GameObject item_ = Instantiate(_manager.mg.objlist.prefabs_BoomObsDrop,gameObject.transform.position,Quaternion.identity)as GameObject;
+			Instantiate(_manager.mg.objlist.prefabs_BoomObsDrop,gameObject.transform.position,Quaternion.identity);
 		}
 	}
 	/// <summary>

@@ -226,14 +226,14 @@ public class _shooting : MonoBehaviour
         // Every shot spawns at the raycast mover's position, which is the pointer's world
         // position.
         Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
-        GameObject _ObjMagnum = Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity) as GameObject;
+        Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity);
 
     }
     void _LightingGun()
     {
         Sound_.sound.Play(Sound_.sound._list._sound_Sfx_Gun_shot);
         Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
-        GameObject _ObjMagnum = Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity) as GameObject;
+        Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity);
 
         GameObject _ObjLiver = Instantiate(_manager.mg.objlist.prefabs_BulletLightingShock, ObjMouse, Quaternion.identity) as GameObject;
         // The shock effect is removed after 1 second. The normal bullet is not.
@@ -242,7 +242,7 @@ public class _shooting : MonoBehaviour
     void _M16()
     {
         Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
-        GameObject _ObjM16 = Instantiate(_manager.mg.objlist.prefabs_BulletM16, ObjMouse, Quaternion.identity) as GameObject;
+        Instantiate(_manager.mg.objlist.prefabs_BulletM16, ObjMouse, Quaternion.identity);
     }
 
     void _Shotgun()
@@ -254,7 +254,7 @@ public class _shooting : MonoBehaviour
             Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
             ObjMouse.x = ObjMouse.x + Random.Range(-1f, 1f);
             ObjMouse.y = ObjMouse.y + Random.Range(-1f, 1f);
-            GameObject _ObjLaser = Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity) as GameObject;
+            Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity);
         }
 
     }
@@ -262,7 +262,7 @@ public class _shooting : MonoBehaviour
     {
         Sound_.sound.Play(Sound_.sound._list._sound_Sfx_RPG_shot);
         Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
-        GameObject _ObjMagnum = Instantiate(_manager.mg.objlist.prefabs_BulletBoom, ObjMouse, Quaternion.identity) as GameObject;
+        Instantiate(_manager.mg.objlist.prefabs_BulletBoom, ObjMouse, Quaternion.identity);
     }
     void _Dagger()
     {

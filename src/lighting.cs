@@ -64,8 +64,7 @@ public class lighting : MonoBehaviour
     {
 		if(c2d.getEnter().tag == "chicken")
         {
-			Vector3 post = new Vector3(0f,0f,0f);
-			post = c2d.getEnter().gameObject.transform.position;
+			Vector3 post = c2d.getEnter().gameObject.transform.position;
 			// Stores positions, not transforms, so each bolt lands where its target was when
 			// detected.
 			TargetList.Add(post);
