@@ -65,34 +65,34 @@ public class _InvitePage : MonoBehaviour {
 		for(int i = 0;i<items.Length;i++)
 		{
 			string[] item = items[i].Split(',');
-			string keylock = string.Empty;int countmon = 0;int countmongetmax = 0;
+			string keylock = string.Empty;int count = 0;int getcost = 0;
 		
 			for(int n = 0;n<item.Length;n++)
 			{
 				
-				string[] itemniti = item[n].Split(':');
-				if(itemniti[0]=="key")
+				string[] pair = item[n].Split(':');
+				if(pair[0]=="key")
 				{
-				keylock = itemniti[1];
+				keylock = pair[1];
 				}
-				if(itemniti[0]=="count")
+				if(pair[0]=="count")
 				{
-				countmon = System.Convert.ToInt32(itemniti[1]);
+				count = System.Convert.ToInt32(pair[1]);
 				}
-				if(itemniti[0]=="get")
+				if(pair[0]=="get")
 				{
-				countmongetmax = System.Convert.ToInt32(itemniti[1]);
+				getcost = System.Convert.ToInt32(pair[1]);
 				}
-				if(itemniti[0]=="max")
+				if(pair[0]=="max")
 				{
-				_data_editor.InviteMax=System.Convert.ToInt32(itemniti[1]);
+				_data_editor.InviteMax=System.Convert.ToInt32(pair[1]);
 				}
 				
 			}
 			
 			if(keylock.Length>0)
 			{
-				genBar(keylock,countmon,countmongetmax);
+				genBar(keylock,count,getcost);
 			}
 			
 		}

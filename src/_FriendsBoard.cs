@@ -19,14 +19,14 @@ public class _FriendsBoard : MonoBehaviour {
 		{
 			for(int i=0;i<FB_instan._fbDatalist.Count;i++)
 			{
-				int qq=0;
+				int bgIndex=0;
 				if(bgColor)
 				{
-					qq=0;
+					bgIndex=0;
 				}
 				else
 				{
-					qq=1;
+					bgIndex=1;
 				}
 				bgColor=!bgColor;
 				
@@ -35,7 +35,7 @@ public class _FriendsBoard : MonoBehaviour {
 				GG.transform.localScale = Vector3.one;
 				GG.transform.localPosition = Vector3.zero;
 				
-				GG.GetComponent<objBar_>().Init(FB_instan._fbDatalist[i].id,FB_instan._fbDatalist[i].name,FB_instan._fbDatalist[i].score,FB_instan._fbDatalist[i].image_profile,_bg[qq]);
+				GG.GetComponent<objBar_>().Init(FB_instan._fbDatalist[i].id,FB_instan._fbDatalist[i].name,FB_instan._fbDatalist[i].score,FB_instan._fbDatalist[i].image_profile,_bg[bgIndex]);
 			}
 			
 			grid.repositionNow = true;

@@ -128,12 +128,12 @@ public class _initstart : MonoBehaviour
 										loadingsc_barload.fillAmount = async.progress;
 			
 			
-								int b = (int)(async.progress * 100);
+								int percent = (int)(async.progress * 100);
 			
 								
 								if (loading_point != null) {
 									if(!async.isDone){
-										loading_point.text =  b + "%";
+										loading_point.text =  percent + "%";
 									}else{
 										loading_point.text = "100%";
 									}

@@ -235,9 +235,9 @@ public class _shooting : MonoBehaviour
         Vector3 ObjMouse = Raycast2D_MonitorClick_._ObjRaycasyMover2D.transform.position;
         Instantiate(_manager.mg.objlist.prefabs_BulletNormal, ObjMouse, Quaternion.identity);
 
-        GameObject _ObjLiver = Instantiate(_manager.mg.objlist.prefabs_BulletLightingShock, ObjMouse, Quaternion.identity) as GameObject;
+        GameObject _ObjShock = Instantiate(_manager.mg.objlist.prefabs_BulletLightingShock, ObjMouse, Quaternion.identity) as GameObject;
         // The shock effect is removed after 1 second. The normal bullet is not.
-        Destroy(_ObjLiver, 1f);
+        Destroy(_ObjShock, 1f);
     }
     void _M16()
     {
