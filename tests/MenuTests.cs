@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 to 17: the pages after a round, the menus, the outside services and the plugin test
+/// The pages after a round, the menus, the outside services and the plugin test
 /// scene; then the rules they rest on.
 /// </summary>
 public class MenuTests

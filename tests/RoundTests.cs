@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: boot, the start page and a round.
+/// Boot, the start page and a round.
 /// </summary>
 public class RoundTests
 {

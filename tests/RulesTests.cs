@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The first commit's rules that the data and the menus rest on: boosters, the shipped tower and
+/// The rules that the data and the menus rest on: boosters, the shipped tower and
 /// shop files, invites, remote config and missions.
 /// </summary>
 public class RulesTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 to 7 and 12's tips: inside a round the pause page, towers, guns and items, missions.
+/// Inside a round: the pause page, towers, guns and items, missions and the first-time tips.
 /// </summary>
 public class TowerTests
 {
