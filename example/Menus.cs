@@ -65,8 +65,8 @@ public static class Menus
 		u.text_DesNext = Label(bar, "next");
 		u.utm_up = Button(bar, "up", u, "Upgrade");
 		Add<UITexture>(u.utm_up.gameObject);
-		u.ui_imageLv = new UITexture[10];
-		for (int i = 0; i < 10; i++) u.ui_imageLv[i] = Child<UITexture>(bar, "lv" + i);
+		u.ui_imageLv = new UITexture[_data_editor.MaxLvTower];
+		for (int i = 0; i < _data_editor.MaxLvTower; i++) u.ui_imageLv[i] = Child<UITexture>(bar, "lv" + i);
 		u.ui_zoom = Child<UITexture>(bar, "zoom");
 		Add<TweenScale>(u.ui_zoom.gameObject).enabled = false;
 		Add<UIButton>(u.ui_zoom.gameObject).onClick.Add(Call(u, "_Onzoom"));

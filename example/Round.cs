@@ -16,8 +16,8 @@ public static class Round
 
 	public static void Build(GameObject root, OpenPage_ op, _manager mg)
 	{
-		Posts = new BasePosition[8];
-		for (int i = 0; i < 8; i++) Posts[i] = Post(root, i);
+		Posts = new BasePosition[_data_editor.CountTower];
+		for (int i = 0; i < _data_editor.CountTower; i++) Posts[i] = Post(root, i);
 		Towers(root, mg.tower);
 		mg.tower.BokenTower_Color = Color.grey;
 		mg.objlist.prefabs_BoomObsDrop = mg.objlist.prefabs_BoomObsDropBoss = Bomb();
@@ -270,8 +270,8 @@ public static class Round
 		b.text_DesNext = Child<UILabel>(go, "next");
 		b.utm_up = Button(go, "up", b, "Upgrade");
 		Add<UITexture>(b.utm_up.gameObject);
-		b.ui_imageLv = new UITexture[10];
-		for (int i = 0; i < 10; i++)
+		b.ui_imageLv = new UITexture[_data_editor.MaxLvTower];
+		for (int i = 0; i < _data_editor.MaxLvTower; i++)
 		{
 			b.ui_imageLv[i] = Child<UITexture>(go, "lv" + i);
 			b.ui_imageLv[i].gameObject.SetActive(false);

@@ -36,7 +36,7 @@ public class RulesTests
 		TowerFunction.loadingAllTower();
 		TowerFunction.readshop();
 		Assert.Equal(8, TowerFunction.TowerDataList.Count);
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < _data_editor.CountTower; i++)
 		{
 			TowerFunction.TowerData t = TowerFunction.TowerDataList[i];
 			Assert.Equal((towertype)i, t._towertype);

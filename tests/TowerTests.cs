@@ -16,7 +16,7 @@ public class TowerTests
 	static Play Round(string remote = Remote, int towers = 0)
 	{
 		Play p = Play.Boot(remote);
-		for (int i = 0; i < 8 && towers > 0; i++) _data_editor.SaveData((UpgradeType)i, towers);
+		for (int i = 0; i < _data_editor.CountTower && towers > 0; i++) _data_editor.SaveData((UpgradeType)i, towers);
 		p.Do("press StartPage(Clone) _OnPlay", "wait 1");
 		_manager.mg.gen.StopGen();
 		return p;
